@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class Bat1Anim : MonoBehaviour{
+	
+	bool idle = true;
+	bool negx = true;
+	
+	// Update is called once per frame
+	virtual public void Update() {
+		
+		float xVelocity = transform.rigidbody.velocity.x;
+		bool mybool = true;
+		
+		if (xVelocity <= -0.01) {
+			if (negx == false) {
+				negx = true;
+				StartCoroutine(FlipTheBird());
+			}
+		}
+		else if (xVelocity >= 0.01) {
+			if (negx == mybool) {
+				negx = false;
+				StartCoroutine(FlipTheBird());
+			}
+		} 
+	}
+	
+	virtual public IEnumerator FlipTheBird() {
+		bool mybool = true;
+		
+		// load packed sprite with animation info
+		PackedSprite sparoScript = (PackedSprite) gameObject.GetComponent("PackedSprite");
+		
+		if (negx == mybool) {
+			sparoScript.PlayAnim(1);
+			yield return new WaitForSeconds(0.2f);
+			
+			float new_x = -transform.localScale.x;
+			Vector3 new_scale = transform.localScale;
+			new_scale.x = new_x;
+			transform.localScale = new_scale;
+		}
+		else if (negx == false) {
+			sparoScript.PlayAnim(1);
+			yield return new WaitForSeconds(0.2f);
+			
+			float new_x = -transform.localScale.x;
+			Vector3 new_scale = transform.localScale;
+			new_scale.x = new_x;
+			transform.localScale = new_scale;
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class SilhouetteStartScript : MonoBehaviour {
+
+	public	GameObject	StartCounterObject;
+	public	bool		inTrigger = false;
+
+	public virtual void CheckTrigger ()
+	{
+		bool tt = true;
+		if(inTrigger == tt){
+			StartGameCountdownScript starty = (StartGameCountdownScript)StartCounterObject.GetComponent("StartGameCountdownScript");
+			starty.StartCountdownAgain();
+		}
+	}
+
+	public virtual void OnTriggerEnter (Collider player)
+	{
+		if(player.name == "Stinky"){
+			StartGameCountdownScript starty = (StartGameCountdownScript)StartCounterObject.GetComponent("StartGameCountdownScript");
+			starty.StartCountdownAgain();
+			inTrigger = true;
+		}
+	}
+	public virtual void OnTriggerExit (Collider player)
+	{
+		if(player.name == "Stinky"){
+			StartGameCountdownScript starty = (StartGameCountdownScript)StartCounterObject.GetComponent("StartGameCountdownScript");
+			starty.ResetCountdown(false);
+			inTrigger = false;
+		}
+	}	
+	public virtual void Main () {}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class UIScalar : MonoBehaviour
+{
+	public virtual void Start ()
+	{
+	}
+	
+	public virtual void Update ()
+	{
+		if(Screen.width > Screen.height * 0.675f)
+		{
+			float iHeight = Screen.height;
+			float iWidth = Screen.width;
+			
+			print (iWidth / iHeight);
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GameCenterBtnScript : MonoBehaviour {
+	
+	public GameObject MenuGUIController;
+
+	void OnMouseDown () {
+		MainMenuScript MainMenuScriptCS = (MainMenuScript)MenuGUIController.GetComponent("MainMenuScript");
+		MainMenuScriptCS.GameCenterPressed();
+	}
+	
+	void OnPressBtn () {
+		MainMenuScript MainMenuScriptCS = (MainMenuScript)MenuGUIController.GetComponent("MainMenuScript");
+		MainMenuScriptCS.GameCenterPressed();
+	}
+	
+	void Update () {
+		if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android) {
+			return;
+		}
+		if (Input.touchCount > 0) {
+			Touch touch = Input.GetTouch(0);
+			if ( touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position) ) {
+				OnPressBtn();
+			}
+		}
+	}
+	
+	
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GameOverPlayAgain : MonoBehaviour {
+	
+	public GameObject GameOverGUIController;
+
+	void OnMouseDown () {
+		GameOverUIMasterScript goUIMasterScript = (GameOverUIMasterScript)GameOverGUIController.GetComponent("GameOverUIMasterScript");
+		goUIMasterScript.StartCoroutine(goUIMasterScript.PlayAgainPressed());
+	}
+	
+	void OnPressBtn () {
+		GameOverUIMasterScript goUIMasterScript = (GameOverUIMasterScript)GameOverGUIController.GetComponent("GameOverUIMasterScript");
+        goUIMasterScript.StartCoroutine(goUIMasterScript.PlayAgainPressed());
+	}
+	
+	void Update () {
+		if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android) {
+			return;
+		}
+		if (Input.touchCount > 0) {
+			Touch touch = Input.GetTouch(0);
+			if ( touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position) ) {
+				OnPressBtn();
+			}
+		}
+	}
+	
+	
+}
