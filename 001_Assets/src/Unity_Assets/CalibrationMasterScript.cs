@@ -65,11 +65,11 @@ public class CalibrationMasterScript : MonoBehaviour {
         }
 	}
 	
-	void AllDone() {
+	public void AllDone() {
 		Destroy(gameObject);
 	}
 	
-	void StartCalibration() {
+	public void StartCalibration() {
         if (quitSelected == true)
             return;
 

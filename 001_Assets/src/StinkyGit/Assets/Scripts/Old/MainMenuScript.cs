@@ -688,7 +688,7 @@ public class MainMenuScript : MonoBehaviour {
 		}
 	}
 	
-	public void RenlavikWebLinkClicked()
+	public void NomWebLinkClicked()
 	{
 		if (quitSelected)
 			return;
