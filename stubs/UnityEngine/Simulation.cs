@@ -61,6 +61,8 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { Objects.Add(go); }
 
+        public static List<GameObject> ActiveObjects() { return Objects.FindAll(go => go.m_Active && !go.m_Destroyed); }
+
         internal static void ComponentAdded(Component c)
         {
             MonoBehaviour mb = c as MonoBehaviour;

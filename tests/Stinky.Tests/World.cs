@@ -15,6 +15,8 @@ public static class World
 
     public static void Fresh()
     {
+        Application.platform = RuntimePlatform.WindowsPlayer;
+        Environment.SetEnvironmentVariable("ENDGAMES_API_URL", "http://127.0.0.1:1/");
         string prefs = Path.Combine(Path.GetTempPath(), "stinky-test-" + Guid.NewGuid().ToString("N") + ".prefs");
         Environment.SetEnvironmentVariable("STINKY_PREFS", prefs);
         Restart();
@@ -27,6 +29,14 @@ public static class World
         Simulation.Log = line => Log.AppendLine(line);
         Simulation.Reset(1234);
     }
+
+    // The host's commands, one a line, on the scene the host has built.
+    public static void Type(params string[] commands)
+    {
+        foreach (string command in commands) Program.Command(command);
+    }
+
+    public static GameObject Find(string name) { return GameObject.Find(name); }
 
     public static HttpListener StartServer(out string url)
     {
