@@ -10,6 +10,8 @@ public static partial class Scenes
     {
         Simulation.RegisterScene("StinkyBoot", Boot);
         Simulation.RegisterScene("StinkyMainMenu", MainMenu);
+        Simulation.RegisterScene("StinkyCutscene", Cutscene);
+        Simulation.RegisterScene("StinkyTrophyRoom", TrophyRoom);
     }
 
     // ---- helpers ----
@@ -17,7 +19,7 @@ public static partial class Scenes
     {
         GameObject go = new GameObject(name);
         if (parent != null) go.transform.parent = parent.transform;
-        go.transform.position = new Vector3(x, y, z);
+        go.transform.localPosition = new Vector3(x, y, z);
         return go;
     }
 

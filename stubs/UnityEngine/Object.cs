@@ -54,7 +54,6 @@ namespace UnityEngine
         internal bool m_Active = true;
         internal bool m_DontDestroy;
         internal bool m_IsPrefab;
-        internal bool m_Awoken;
         public readonly Transform transform;
 
         public GameObject() : this("New Game Object") { }

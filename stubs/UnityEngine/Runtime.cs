@@ -81,7 +81,8 @@ namespace UnityEngine
     }
 
     // Input whose state a host sets: axes and acceleration stay until changed; keys, buttons,
-    // mouse clicks and touches last one frame.
+    // mouse clicks (which press Fire1 too, as in Unity's default input settings)
+    // and touches last one frame.
     public static class Input
     {
         static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
@@ -102,7 +103,7 @@ namespace UnityEngine
         public static void SetAxis(string axisName, float value) { s_Axes[axisName] = value; }
         public static void PressButton(string buttonName) { s_Buttons.Add(buttonName); }
         public static void PressKey(KeyCode key) { s_Keys.Add(key); }
-        public static void Click() { s_Mouse = true; }
+        public static void Click() { s_Mouse = true; s_Buttons.Add("Fire1"); }
         public static void AddTouch(Vector2 position, TouchPhase phase) { s_Touches.Add(new Touch { position = position, phase = phase }); }
 
         internal static void EndFrame() { s_Buttons.Clear(); s_Keys.Clear(); s_Touches.Clear(); s_Mouse = false; }
