@@ -12,6 +12,7 @@ public static partial class Scenes
         Simulation.RegisterScene("StinkyMainMenu", MainMenu);
         Simulation.RegisterScene("StinkyCutscene", Cutscene);
         Simulation.RegisterScene("StinkyTrophyRoom", TrophyRoom);
+        Simulation.RegisterScene("StinkyMain", Game);
     }
 
     // ---- helpers ----

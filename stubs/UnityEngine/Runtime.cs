@@ -49,8 +49,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 480;
-        public static int height = 320;
+        public static int width = 320;      // a portrait phone
+        public static int height = 480;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
     }
 

@@ -134,31 +134,19 @@ namespace UnityEngine
             for (int i = 0; i < frames && !QuitRequested; i++) Step();
         }
 
+        // A frame, in Unity's order: Start for new behaviours, physics (and its trigger messages),
+        // Update, coroutines, Invoke timers, the engine components, then destroys and level loads.
         public static void Step()
         {
             Time.Advance();
-            foreach (GameObject go in Objects.ToArray())
-            {
-                if (!go.m_Active || go.m_Destroyed) continue;
-                foreach (Component c in go.m_Components.ToArray())
-                {
-                    MonoBehaviour mb = c as MonoBehaviour;
-                    if (mb == null || !mb.enabled || mb.m_Destroyed || !mb.m_Awoken || !go.m_Active) continue;
-                    if (!mb.m_Started)
-                    {
-                        mb.m_Started = true;
-                        Call(mb, "Start", null, false);
-                        if (mb.m_Destroyed || !go.m_Active) continue;
-                    }
-                    Call(mb, "Update", null, false);
-                }
-            }
+            ForEachBehaviour(mb => StartIfNew(mb));
+            RunPhysics();
+            ForEachBehaviour(mb => { if (StartIfNew(mb)) Call(mb, "Update", null, false); });
             RunCoroutines();
             RunInvokes();
             foreach (GameObject go in Objects.ToArray())
                 if (go.m_Active && !go.m_Destroyed)
                     foreach (Component c in go.m_Components.ToArray()) c.EngineTick(Time.deltaTime);
-            RunPhysics();
             foreach (KeyValuePair<Object, float> d in s_DestroyQueue.ToArray())
                 if (d.Value <= Time.time) { s_DestroyQueue.Remove(d); DestroyNow(d.Key); }
             Input.EndFrame();
@@ -168,6 +156,30 @@ namespace UnityEngine
                 s_LevelToLoad = null;
                 LoadScene(level);
             }
+        }
+
+        static void ForEachBehaviour(Action<MonoBehaviour> action)
+        {
+            foreach (GameObject go in Objects.ToArray())
+            {
+                if (!go.m_Active || go.m_Destroyed) continue;
+                foreach (Component c in go.m_Components.ToArray())
+                {
+                    MonoBehaviour mb = c as MonoBehaviour;
+                    if (mb != null && mb.enabled && !mb.m_Destroyed && mb.m_Awoken && go.m_Active) action(mb);
+                }
+            }
+        }
+
+        // Start runs once, before a behaviour's first Update; false if it ended the behaviour
+        static bool StartIfNew(MonoBehaviour mb)
+        {
+            if (!mb.m_Started)
+            {
+                mb.m_Started = true;
+                Call(mb, "Start", null, false);
+            }
+            return !mb.m_Destroyed && mb.gameObject.m_Active && mb.enabled;
         }
 
         // ---- messages ----
