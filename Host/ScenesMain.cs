@@ -139,6 +139,15 @@ public static partial class Scenes
         music.m_ac_GroupSongs = new AudioClip[GroupNames.Length];
         for (int i = 0; i < GroupNames.Length; i++) music.m_ac_GroupSongs[i] = Clip(GroupNames[i] + "Song", 60);
 
+        // score, fart bar, life bar, trophies
+        GameObject scoreContainer = Go("ScoreContainer", 0.8f, 0.95f);
+        ScoreControllerScript score = scoreContainer.AddComponent<ScoreControllerScript>();
+        score.m_go_ScoreTextField = Text("ScoreText", 0.8f, 0.95f, "0");
+        score.m_go_ScoreModifierContainer = Go("ScoreModifierContainer", 0.8f, 0.88f);
+        score.m_go_ScoreModifierContainer.AddComponent<PointsModifierManagerScript>();
+        score.m_go_ScoreModifierTextField = Text("ScoreModifierText", 0, 0, "", score.m_go_ScoreModifierContainer);
+        score.m_gos_PointsMoverRef = pointsMover;
+
         // Stinky and his sprite
         GameObject stinky = Go("Stinky", 0.5f, 6.66f, -5);
         stinky.AddComponent<Rigidbody>();
@@ -149,6 +158,7 @@ public static partial class Scenes
         stinky.AddComponent<StinkyEnemyHitHandler>();
         StinkyPowerupHitHandler powerups = stinky.AddComponent<StinkyPowerupHitHandler>();
         powerups.m_fPepperTime = 5;
+        powerups.m_goScoreContainer = scoreContainer;
         GameObject sprite = Go("StinkySprite", 0, 0, 0, stinky);
         sprite.AddComponent<Renderer>();
         sprite.AddComponent<PackedSprite>();
@@ -165,15 +175,6 @@ public static partial class Scenes
         color.BurpParticles.AddComponent<ParticleEmitter>();
         color.StinkyParent = stinky;
         entityList.m_go_Stinky = stinky;
-
-        // score, fart bar, life bar, trophies
-        GameObject scoreContainer = Go("ScoreContainer", 0.8f, 0.95f);
-        ScoreControllerScript score = scoreContainer.AddComponent<ScoreControllerScript>();
-        score.m_go_ScoreTextField = Text("ScoreText", 0.8f, 0.95f, "0");
-        score.m_go_ScoreModifierContainer = Go("ScoreModifierContainer", 0.8f, 0.88f);
-        score.m_go_ScoreModifierContainer.AddComponent<PointsModifierManagerScript>();
-        score.m_go_ScoreModifierTextField = Text("ScoreModifierText", 0, 0, "", score.m_go_ScoreModifierContainer);
-        score.m_gos_PointsMoverRef = pointsMover;
         score.m_gos_Stinky = stinky;
 
         GameObject fartContainer = Go("FartBarContainer", 0.5f, 0.05f);

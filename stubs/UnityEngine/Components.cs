@@ -239,7 +239,6 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity;
-        internal override void EngineTick(float deltaTime) { transform.position += velocity * deltaTime; }
+        public Vector3 velocity;      // moved by it in the physics step
     }
 }

@@ -291,7 +291,10 @@ namespace UnityEngine
             {
                 if (!go.m_Active || go.m_Destroyed) continue;
                 foreach (Component c in go.m_Components)
+                {
+                    if (c is Rigidbody && !c.m_Destroyed) c.transform.position += ((Rigidbody)c).velocity * Time.deltaTime;
                     if (c is Collider && !c.m_Destroyed && ((Collider)c).enabled) colliders.Add((Collider)c);
+                }
             }
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
