@@ -76,12 +76,13 @@ public static partial class Scenes
         GameObject deathPuff = Go("Part_DeathPuff");
         deathPuff.AddComponent<Renderer>();
         deathPuff.AddComponent<ParticleColorize>();
-        deathPuff.AddComponent<DetritusScale>();
+        deathPuff.AddComponent<DetritusScale>().m_caColorArray = new[] { Color.white, Color.gray };
         Simulation.MakePrefab(deathPuff);
         ((BaseEntityScript)sparo.GetComponent("BaseEntityScript")).particleDeath = deathPuff;
 
         // event entities, one for each of BaseEntityEventScript's routines
         GameObject pathFollower = Entity("E_SparO_Follower", typeof(PackedSprite), typeof(BaseEntityEventScript));
+        ((BaseEntityEventScript)pathFollower.GetComponent("BaseEntityEventScript")).m_fTimeToTravelPath = 6;
         GameObject mudman = Entity("E_Mudman_1", typeof(PackedSprite), typeof(BaseEntityEventScript));
         GameObject shooter = Entity("E_Shooter", typeof(PackedSprite), typeof(BaseEntityEventScript));
         GameObject nimBoss = Entity("E_NimBOSS", typeof(PackedSprite), typeof(BaseEntityEventScript));
@@ -218,7 +219,7 @@ public static partial class Scenes
         levelEndScript.m_go_TipContainer = Go("TipContainer", 0.5f, 0.2f, 0, levelEnd);
         levelEndScript.m_go_TipText = Text("TipText", 0, 0, "", levelEndScript.m_go_TipContainer);
         levelEndScript.m_go_TipTextColor = levelEndScript.m_go_TipText.gameObject;
-        levelEndScript.LevelNameTime = 3;
+        levelEndScript.LevelNameTime = 12;      // the screen stays until the cakes have been counted
 
         // the ten groups
         GameObject gameRoot = Go("GameRoot");
@@ -262,7 +263,7 @@ public static partial class Scenes
             GameObject background = g == 0 ? group : Go(GroupNames[g] == "Hell3" ? "Hell3_LevelUVanimBackground" : GroupNames[g] + "Background", 0, 0, 0, container);
             background.AddComponent<Renderer>();
             background.AddComponent<UVAnimForBK>();
-            if (g == 9) ((UVAnimForBK)background.GetComponent("UVAnimForBK")).m_iBlack1 = 5;
+            if (g == 9) { ((UVAnimForBK)background.GetComponent("UVAnimForBK")).m_iBlack1 = 5; ((UVAnimForBK)background.GetComponent("UVAnimForBK")).m_bWillDarken = true; }
             groupScript.m_go_GroupBackgroundMain = backgrounds[g] = background;
             containerScript.m_go_Backdrop = background;
 
@@ -282,7 +283,7 @@ public static partial class Scenes
             for (int e = 0; e < EventSpawnTypes.Length; e++)
             {
                 if (g != 0 && e != g % EventSpawnTypes.Length) continue;
-                Spawn spawn = S(eventEntities[e], "enemy", 100, 0, 1);
+                Spawn spawn = S(eventEntities[e], "enemy", 100, 0, 1, 2);
                 spawn.isEvent = true;
                 spawn.spawnType = EventSpawnTypes[e];
                 GameObject eventLevel = Level(GroupNames[g] + "Event_" + EventSpawnTypes[e], group, "event", 5, changeTimes, spawn);

@@ -410,7 +410,7 @@ public class TrophyTrackerScript : MonoBehaviour
 
     public virtual IEnumerator SavePerfectLevel(string levelName)
     {
-        if (levelName == "Friendly Skies")
+        if (levelName == "Scary Skies")
         {
             int skyLevelSaved = PlayerPrefs.GetInt("SKA");
             int SkyTotal = PlayerPrefs.GetInt("SkyTotal");

@@ -197,7 +197,6 @@ public class iTween : MonoBehaviour
         if (!m_Args.TryGetValue("oncomplete", out name)) return;
         GameObject receiver = m_Args.TryGetValue("oncompletetarget", out target) ? (GameObject)target : gameObject;
         if (receiver == null) return;
-        if (m_Args.TryGetValue("oncompleteparams", out parameter)) receiver.SendMessage((string)name, parameter);
-        else receiver.SendMessage((string)name);
+        receiver.SendMessage((string)name, m_Args.TryGetValue("oncompleteparams", out parameter) ? parameter : null, SendMessageOptions.DontRequireReceiver);
     }
 }
