@@ -23,7 +23,7 @@ public static partial class Scenes
     class Spawn
     {
         public GameObject prefab; public string type; public int damage, points, receive; public float frequency;
-        public bool isEvent, animated; public string spawnType = "";
+        public bool isEvent; public string spawnType = "";
     }
 
     static Spawn S(GameObject prefab, string type, float frequency, int points = 0, int damage = 0, int receive = 0)
@@ -45,7 +45,7 @@ public static partial class Scenes
         {
             level.m_gos_EntityTypes[i] = spawns[i].prefab; level.m_asEffect[i] = ""; level.m_aiDamageVal[i] = spawns[i].damage;
             level.m_aiPointVal[i] = spawns[i].points; level.m_afFrequency[i] = spawns[i].frequency; level.m_afMoveSpeed[i] = 0;
-            level.m_asType[i] = spawns[i].type; level.m_abIsEventEntity[i] = spawns[i].isEvent; level.m_abIsAnimated[i] = spawns[i].animated;
+            level.m_asType[i] = spawns[i].type; level.m_abIsEventEntity[i] = spawns[i].isEvent; level.m_abIsAnimated[i] = false;
             level.m_asSpawnEntityType[i] = spawns[i].spawnType; level.m_aiReceiveDamageType[i] = spawns[i].receive;
         }
         changeTimes.Add(changeTime);
@@ -365,6 +365,7 @@ public static partial class Scenes
         GameObject countdown = Go("StartCountdown", 0.5f, 1.3f);
         StartGameCountdownScript countdownScript = countdown.AddComponent<StartGameCountdownScript>();
         countdownScript.countdownText = Text("CountdownText", 0, 0, "", countdown);
+        countdownScript.m_fBaseCountdownVal = countdownScript.m_fBaseCountdownValSaved = 3;
         countdownScript.MainGameCtrlr = controller;
         countdownScript.BackgroundPlane = Go("CountdownBackground", 0.5f, 0.5f);
         countdownScript.BackgroundPlane.AddComponent<Renderer>();
