@@ -69,8 +69,9 @@ public static partial class Scenes
         magnetAnim.m_goEmitter2 = Go("Emitter2", 0, 0, 0, magnetEnemy);
         Simulation.MakePrefab(magnetEnemy);
         GameObject health = Entity("PU_Health", typeof(BasePowerupScript));
-        ((BasePowerupScript)health.GetComponent("BasePowerupScript")).m_sPUType = "health";
-        ((BasePowerupScript)health.GetComponent("BasePowerupScript")).m_iHealth = 2;
+        BasePowerupScript healthPowerup = (BasePowerupScript)health.GetComponent("BasePowerupScript");
+        healthPowerup.m_sPUType = "health";
+        healthPowerup.m_iHealth = 2;
         GameObject pepper = Entity("PU_Pepper", typeof(BasePowerupScript));
         ((BasePowerupScript)pepper.GetComponent("BasePowerupScript")).m_sPUType = "magnet";
         GameObject deathPuff = Go("Part_DeathPuff");
@@ -262,8 +263,8 @@ public static partial class Scenes
             groupScript.m_go_TransCol.AddComponent<TransitionColliderScript>();
             GameObject background = g == 0 ? group : Go(GroupNames[g] == "Hell3" ? "Hell3_LevelUVanimBackground" : GroupNames[g] + "Background", 0, 0, 0, container);
             background.AddComponent<Renderer>();
-            background.AddComponent<UVAnimForBK>();
-            if (g == 9) { ((UVAnimForBK)background.GetComponent("UVAnimForBK")).m_iBlack1 = 5; ((UVAnimForBK)background.GetComponent("UVAnimForBK")).m_bWillDarken = true; }
+            UVAnimForBK scroll = background.AddComponent<UVAnimForBK>();
+            if (g == 9) { scroll.m_iBlack1 = 5; scroll.m_bWillDarken = true; }
             groupScript.m_go_GroupBackgroundMain = backgrounds[g] = background;
             containerScript.m_go_Backdrop = background;
 

@@ -26,10 +26,10 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
 
-        public static Object Instantiate(Object original) { return Simulation.Clone(original, null); }
+        public static Object Instantiate(Object original) { return Simulation.Clone(original); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object clone = Simulation.Clone(original, null);
+            Object clone = Simulation.Clone(original);
             Transform t = clone is GameObject g ? g.transform : ((Component)clone).transform;
             t.position = position;
             t.rotation = rotation;
@@ -63,13 +63,6 @@ namespace UnityEngine
             transform = new Transform();
             Attach(transform);
             Simulation.Register(this);
-        }
-        internal GameObject(string name, bool prefab)
-        {
-            m_Name = name;
-            m_IsPrefab = prefab;
-            transform = new Transform();
-            Attach(transform);
         }
 
         internal void Attach(Component c)
@@ -129,7 +122,7 @@ namespace UnityEngine
             {
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb == null || mb.m_Destroyed) continue;
-                found |= Simulation.Call(mb, methodName, value, true);
+                found |= Simulation.Call(mb, methodName, value);
             }
             if (!found && options == SendMessageOptions.RequireReceiver)
                 Debug.LogWarning("SendMessage " + methodName + " has no receiver on " + name + "!");

@@ -75,9 +75,9 @@ namespace UnityEngine
         {
             if (mb.m_Awoken || mb.m_Destroyed) return;
             mb.m_Awoken = true;
-            Call(mb, "Awake", null, false);
-            Call(mb, "Main", null, false);
-            if (mb.enabled) Call(mb, "OnEnable", null, false);
+            Call(mb, "Awake", null);
+            Call(mb, "Main", null);
+            if (mb.enabled) Call(mb, "OnEnable", null);
         }
 
         internal static void ActiveChanged(GameObject go)
@@ -90,11 +90,11 @@ namespace UnityEngine
                 if (go.m_Active)
                 {
                     if (!mb.m_Awoken) { s_PendingAwake.Remove(mb); AwakeBehaviour(mb); }
-                    else if (mb.enabled) Call(mb, "OnEnable", null, false);
+                    else if (mb.enabled) Call(mb, "OnEnable", null);
                 }
                 else
                 {
-                    if (mb.m_Awoken && mb.enabled) Call(mb, "OnDisable", null, false);
+                    if (mb.m_Awoken && mb.enabled) Call(mb, "OnDisable", null);
                     s_Coroutines.RemoveAll(co => co.m_Owner == mb);
                 }
             }
@@ -141,7 +141,7 @@ namespace UnityEngine
             Time.Advance();
             ForEachBehaviour(mb => StartIfNew(mb));
             RunPhysics();
-            ForEachBehaviour(mb => { if (StartIfNew(mb)) Call(mb, "Update", null, false); });
+            ForEachBehaviour(mb => { if (StartIfNew(mb)) Call(mb, "Update", null); });
             RunCoroutines();
             RunInvokes();
             foreach (GameObject go in Objects.ToArray())
@@ -177,7 +177,7 @@ namespace UnityEngine
             if (!mb.m_Started)
             {
                 mb.m_Started = true;
-                Call(mb, "Start", null, false);
+                Call(mb, "Start", null);
             }
             return !mb.m_Destroyed && mb.gameObject.m_Active && mb.enabled;
         }
@@ -197,7 +197,7 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool Call(MonoBehaviour mb, string name, object arg, bool passArg)
+        internal static bool Call(MonoBehaviour mb, string name, object arg)
         {
             MethodInfo m = FindMethod(mb.GetType(), name);
             if (m == null) return false;
@@ -279,7 +279,7 @@ namespace UnityEngine
                 if (Time.time < (float)inv[2] - 0.0001f) continue;
                 if ((float)inv[3] >= 0) inv[2] = (float)inv[2] + Math.Max((float)inv[3], FrameTime);
                 else s_Invokes.Remove(inv);
-                Call(mb, (string)inv[1], null, false);
+                Call(mb, (string)inv[1], null);
             }
         }
 
@@ -316,10 +316,8 @@ namespace UnityEngine
 
         static void Trigger((Collider, Collider) pair, string message)
         {
-            foreach (Component c in pair.Item1.gameObject.m_Components.ToArray())
-                if (c is MonoBehaviour && !c.m_Destroyed) Call((MonoBehaviour)c, message, pair.Item2, true);
-            foreach (Component c in pair.Item2.gameObject.m_Components.ToArray())
-                if (c is MonoBehaviour && !c.m_Destroyed) Call((MonoBehaviour)c, message, pair.Item1, true);
+            pair.Item1.gameObject.SendMessage(message, pair.Item2, SendMessageOptions.DontRequireReceiver);
+            pair.Item2.gameObject.SendMessage(message, pair.Item1, SendMessageOptions.DontRequireReceiver);
         }
 
         // ---- destroy ----
@@ -351,7 +349,7 @@ namespace UnityEngine
 
         // ---- Instantiate: copies the object, its components and children; references inside the
         // copied hierarchy point at the copies ----
-        internal static Object Clone(Object original, Transform parent)
+        internal static Object Clone(Object original)
         {
             GameObject source = original is GameObject ? (GameObject)original : ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
@@ -410,7 +408,6 @@ namespace UnityEngine
                 object v = f.GetValue(c);
                 Object o = v as Object;
                 if (o != null && map.ContainsKey(o)) f.SetValue(c, map[o]);
-                else if (v is Material) f.SetValue(c, ((Material)v).Copy());
                 else if (v is Array && typeof(Object).IsAssignableFrom(v.GetType().GetElementType()))
                 {
                     Array a = (Array)((Array)v).Clone();

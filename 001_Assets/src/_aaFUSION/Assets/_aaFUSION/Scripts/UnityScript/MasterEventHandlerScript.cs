@@ -17,6 +17,7 @@ public class MasterEventHandlerScript : MonoBehaviour {
 	public bool m_bStartLeft = true;
 
 	private List<GameObject> m_EventEntities = new List<GameObject>();
+	private GroupManagerScript m_GroupManager;
 	private bool m_bEventRunning;
 	private string m_sSpawnType;
 	private float m_fShotTimer;
@@ -40,8 +41,8 @@ public class MasterEventHandlerScript : MonoBehaviour {
 		BaseEntityScript entityScript = (BaseEntityScript)entity.GetComponent("BaseEntityScript");
 		entityScript.initEntity(effect, damage, points, freq, moveSpeed, entityType, isEventEntity, isAnimated, 1f, damageType);
 
-		GroupManagerScript groupManager = (GroupManagerScript)gameController.GetComponent("GroupManagerScript");
-		groupManager.AddToPathedObjList(entity);
+		m_GroupManager = (GroupManagerScript)gameController.GetComponent("GroupManagerScript");
+		m_GroupManager.AddToPathedObjList(entity);
 		m_EventEntities.Add(entity);
 
 		m_sSpawnType = spawnType;
@@ -65,12 +66,9 @@ public class MasterEventHandlerScript : MonoBehaviour {
 	public virtual void Update() {
 		if (!m_bEventRunning) return;
 
-		GameObject gameController = GameObject.Find("GameController");
-		GroupManagerScript groupManager = (GroupManagerScript)gameController.GetComponent("GroupManagerScript");
-
 		// an entity is done once it has left the pathed list (or is gone)
 		for (int i = m_EventEntities.Count - 1; i >= 0; i--) {
-			if (m_EventEntities[i] == null || !groupManager.activePathedObjectList.Contains(m_EventEntities[i])) {
+			if (m_EventEntities[i] == null || !m_GroupManager.activePathedObjectList.Contains(m_EventEntities[i])) {
 				m_EventEntities.RemoveAt(i);
 			}
 		}
