@@ -42,11 +42,17 @@ public static class Program
             case "wait": Simulation.Run(float.Parse(rest)); break;
             case "tap":
                 GameObject tapped = Find(rest);
-                if (tapped != null) { tapped.SendMessage("OnMouseDown"); Simulation.Step(); }
+                if (tapped != null && OnScreen(tapped)) { tapped.SendMessage("OnMouseDown"); Simulation.Step(); }
                 break;
             case "touch":
                 GameObject touched = Find(rest);
-                if (touched != null) { Input.AddTouch(ScreenPoint(touched), TouchPhase.Began); Simulation.Step(); }
+                if (touched != null && OnScreen(touched))
+                {
+                    Input.AddTouch(ScreenPoint(touched), TouchPhase.Began);
+                    Simulation.Step();
+                    Input.AddTouch(ScreenPoint(touched), TouchPhase.Ended);
+                    Simulation.Step();
+                }
                 break;
             case "swipe":
                 float from = rest == "left" ? 0.8f : 0.2f, to = rest == "left" ? 0.2f : 0.8f;
@@ -74,6 +80,15 @@ public static class Program
         GameObject go = GameObject.Find(name);
         if (go == null) Console.WriteLine("no active object " + name);
         return go;
+    }
+
+    // a user reaches a GUI element only where it lies on the screen and takes the touch
+    static bool OnScreen(GameObject go)
+    {
+        Vector2 p = ScreenPoint(go);
+        if (go.guiTexture == null || p.x >= 0 && p.x < Screen.width && p.y >= 0 && p.y < Screen.height && go.guiTexture.HitTest(p)) return true;
+        Console.WriteLine(go.name + " is not on the screen");
+        return false;
     }
 
     // where an object is on the screen: GUI elements stand in screen fractions

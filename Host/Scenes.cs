@@ -73,9 +73,9 @@ public static partial class Scenes
     {
         GameObject dialog = Go("QuitDialog");
         GameObject elements = Tex("QuitElements", 0.5f, 0.5f, 0.6f, 0.4f, dialog);
-        GameObject yes = Tex("QuitYesButton", 0.35f, 0.4f, 0.15f, 0.1f, elements);
+        GameObject yes = Tex("QuitYesButton", -0.15f, -0.1f, 0.15f, 0.1f, elements);
         yes.AddComponent<QuitYesButton>().QuitGUIController = dialog;
-        GameObject no = Tex("QuitNoButton", 0.65f, 0.4f, 0.15f, 0.1f, elements);
+        GameObject no = Tex("QuitNoButton", 0.15f, -0.1f, 0.15f, 0.1f, elements);
         no.AddComponent<QuitNoButton>().QuitGUIController = dialog;
         dialog.AddComponent<HandleQuitting>().QuitElements = elements;
         elements.SetActiveRecursively(false);
@@ -124,9 +124,9 @@ public static partial class Scenes
         script.m_go_OptionBtnTex = MenuButton("OptionsButton", 0.5f, 1.5f, menu, "OptionsPressed");
         script.m_go_HelpBtnTex = MenuButton("HelpButton", 0.5f, 1.5f, menu, "HelpPressed");
         script.m_go_NewsBtnTex = MenuButton("NewsButton", 0.2f, -0.15f, menu, "NewsPressed");
-        script.m_go_Trophy = Tex("TrophyButton", 0.8f, 1.5f, 0.15f, 0.15f);
+        script.m_go_Trophy = Tex("TrophyButton", 0.66f, 1.5f, 0.1f, 0.1f);      // clear of the buttons' column and the shrunk logo
         script.m_go_Trophy.AddComponent<TrophyGoToFromMain>().MenuGUIController = menu;
-        script.m_go_TrophyShine = Tex("TrophyShine", 0.8f, 0.0965f, 1.5f, 1.1f);
+        script.m_go_TrophyShine = Tex("TrophyShine", 0.66f, 0.0965f, 1.5f, 1.1f);
 
         script.m_go_HelpScreen1 = Tex("HelpScreen1", 0.5f, 0.2f, 0, 0);
         script.m_go_HelpScreen2 = Tex("HelpScreen2", 1.5f, 0.5f, 1, 1);
@@ -141,13 +141,13 @@ public static partial class Scenes
         script.m_go_AudioOff.AddComponent<AudioOffScript>().MenuGUIController = menu;
         script.m_go_SpeakerImage = Tex("SpeakerImage", 0.3f, 1.13f, 0.1f, 0.1f);
         script.m_go_OptionsText = Go("OptionsText", 0.5f, 0.9f);
-        script.m_go_AudioOnOffText = Text("SoundText", 0.5f, 0.6f, "", script.m_go_OptionsText);
+        script.m_go_AudioOnOffText = Text("SoundText", 0, 0.6f, "", script.m_go_OptionsText);
         script.m_go_ResetButton = MenuButton("ResetButton", 0.5f, 1.12f, menu, "ResetValuesConfirm");
         script.m_go_ResetButtonConfirm = MenuButton("ResetConfirmButton", 0.5f, -0.1f, menu, "ResetValues");
         script.m_go_ResetButtonConfirmCancel = MenuButton("ResetCancelButton", 0.5f, -0.1f, menu, "CancelReset");
         script.m_go_PlayStory = MenuButton("StoryButton", 0.5f, 1.12f, menu, "PlayStoryboard");
 
-        script.m_go_GameCenterMenu = Tex("GameCenterButton", 0.85f, 1.3f, 0.1f, 0.1f);
+        script.m_go_GameCenterMenu = Tex("GameCenterButton", 0.2f, 1.3f, 0.1f, 0.1f);
         script.m_go_GameCenterMenu.AddComponent<GameCenterMenuScript>().MenuGUIController = menu;
         script.m_go_GameCenterOverhead = Tex("GameCenterOverhead", 0.5f, 1.25f, 0.6f, 0.15f);
         script.m_go_GameCenterLeaderboard = Tex("LeaderboardButton", 0.5f, 1.25f, 0.4f, 0.1f);
@@ -157,22 +157,19 @@ public static partial class Scenes
 
         GameObject newsScreen = Tex("NewsMainScreen", 0.5f, -0.175f, 0.3f, 0);
         NewsLoader news = Go("NewEndNewsLoader").AddComponent<NewsLoader>();
-        news.m_NewsSubject = Text("NewsSubject", 0.5f, 0.75f, "", newsScreen);
-        news.m_NewsText = Text("NewsText", 0.5f, 0.55f, "", newsScreen);
+        news.m_NewsSubject = Text("NewsSubject", 0, 0.25f, "", newsScreen);
+        news.m_NewsText = Text("NewsText", 0, 0.05f, "", newsScreen);
         script.m_go_NewsLeftBtnTex = MenuButton("NewsLeftButton", -0.14f, 0.5f, menu, "NewsLeftPressed");
         script.m_go_NewsRightBtnTex = MenuButton("NewsRightButton", 1.1f, 0.5f, menu, "NewsRightPressed");
         script.m_go_NewsCloseTex = MenuButton("NewsCloseButton", 0.8f, 1.07f, menu, "NewsClosePressed");
         script.m_go_NewsENDButton = Tex("NewsLinkButton", 0.5f, -0.2f, 0, 0);
         script.m_go_NewsENDButton.AddComponent<WebLinkEndStore>().MenuGUIController = menu;
 
-        if (GameObject.Find("EndGamesAPI") == null)
-        {
-            EndGamesAPI api = Go("EndGamesAPI").AddComponent<EndGamesAPI>();
-            string url = Environment.GetEnvironmentVariable("ENDGAMES_API_URL");
-            if (!string.IsNullOrEmpty(url)) api.m_ApiUrl = api.m_DevApiUrl = url;
-            api.m_NewsLoading = EndGamesAPI.LoadStyle.PRELOAD;
-            api.m_CacheNews = true;
-        }
+        EndGamesAPI api = Go("EndGamesAPI").AddComponent<EndGamesAPI>();
+        string url = Environment.GetEnvironmentVariable("ENDGAMES_API_URL");
+        if (!string.IsNullOrEmpty(url)) api.m_ApiUrl = api.m_DevApiUrl = url;
+        api.m_NewsLoading = EndGamesAPI.LoadStyle.PRELOAD;
+        api.m_CacheNews = true;
         QuitDialog();
     }
 }

@@ -69,10 +69,10 @@ public static partial class Scenes
         menu.m_go_BackButton = Tex("TrophyBackButton", 0.5f, -0.1f, 0.2f, 0.1f);
         menu.m_go_BackButton.AddComponent<TrophyBackButton>();
         menu.m_go_HSTextHelper = Go("HighScoreTextHelper", 0.15f, 0.88f);
-        menu.m_go_HighScoreText = Text("HighScoreText", 0.15f, 0.88f, "", menu.m_go_HSTextHelper);
+        menu.m_go_HighScoreText = Text("HighScoreText", 0, 0, "", menu.m_go_HSTextHelper);
         menu.m_go_HighScoreTextColor = menu.m_go_HighScoreText.gameObject;
         menu.m_go_TrophyTextHelper = Go("TrophyTextHelper", 0.5f, -0.5f);
-        menu.m_go_TrophyText = Text("TrophyText", 0.5f, -0.5f, "", menu.m_go_TrophyTextHelper);
+        menu.m_go_TrophyText = Text("TrophyText", 0, 0, "", menu.m_go_TrophyTextHelper);
         menu.m_go_TrophyShine = Tex("TrophyShine", 0.5f, 0.7f, 0, 0);
 
         GameObject music = Go("TrophyMusic");

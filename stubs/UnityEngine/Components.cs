@@ -89,8 +89,8 @@ namespace UnityEngine
             float left = p.x * Screen.width - s.x * Screen.width / 2 + pixelInset.x;
             float bottom = p.y * Screen.height - s.y * Screen.height / 2 + pixelInset.y;
             float w = s.x * Screen.width + pixelInset.width, h = s.y * Screen.height + pixelInset.height;
-            return enabled && gameObject.active && screenPosition.x >= left && screenPosition.x <= left + w
-                && screenPosition.y >= bottom && screenPosition.y <= bottom + h;
+            return enabled && gameObject.active && screenPosition.x >= left && screenPosition.x < left + w
+                && screenPosition.y >= bottom && screenPosition.y < bottom + h;
         }
     }
 

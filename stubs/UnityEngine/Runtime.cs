@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -123,7 +124,7 @@ namespace UnityEngine
             foreach (string line in File.ReadAllLines(Path))
             {
                 int tab = line.IndexOf('\t');
-                if (tab > 0) s_Values[line.Substring(0, tab)] = line.Substring(tab + 1).Replace("\\n", "\n").Replace("\\\\", "\\");
+                if (tab > 0) s_Values[line.Substring(0, tab)] = Regex.Replace(line.Substring(tab + 1), @"\\(.)", m => m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value);
             }
         }
 

@@ -73,7 +73,7 @@ public class GameTests
     public void CalibrationTakesTheRestTiltAndAsksForFaceUp()
     {
         Load();
-        World.Type("click", "tilt 0.3 -0.2 -0.9", "tap CalibrateButton", "axis 1 0", "wait 0.5", "axis 0 0");
+        World.Type("click", "axis 0 1", "wait 0.5", "axis 0 0", "wait 0.5", "tilt 0.3 -0.2 -0.9", "tap CalibrateButton", "axis 1 0", "wait 0.5", "axis 0 0");
         Assert.Equal(0.5f, World.Find("Stinky").transform.position.x, 1);      // frozen: the keys don't move him
         World.Type("wait 1.6");
         Assert.Equal("Steady!", Text("CalibText"));

@@ -100,7 +100,7 @@ public class MainMenuTests
         {
             System.Environment.SetEnvironmentVariable("ENDGAMES_API_URL", url);
             Program.Start("StinkyMainMenu");
-            World.Type("wait 3");
+            World.Type("wait 5");
             Assert.Equal("Down the Hatch is out now", World.Find("NewsSubject").guiText.text);
             World.Type("tap NewsButton", "wait 1");
             Assert.Equal("New trophies", World.Find("NewsSubject").guiText.text);
@@ -109,6 +109,9 @@ public class MainMenuTests
             Assert.Contains("http://www.brightharbor.example/downthehatch", Simulation.OpenedUrls);
             World.Type("tap NewsCloseButton", "wait 1");
             Assert.False(World.Find("NewsMainScreen").guiTexture.enabled);
+            World.Type("wait 1", "tap TrophyButton", "wait 5", "tap TrophyMainMenuButton", "wait 6", "tap NewsButton", "wait 1");
+            Assert.Equal("StinkyMainMenu", Application.loadedLevelName);
+            Assert.Equal("New trophies", World.Find("NewsSubject").guiText.text);    // a second visit shows the news again
         }
     }
 
@@ -116,15 +119,17 @@ public class MainMenuTests
     public void TrophyWebLinkAndGameCenterButtons()
     {
         Menu();
-        World.Type("tap StudioLogo");
+        World.Type("tap StudioLogo", "tap GameCenterButton");
         Assert.Contains("http://www.studio.example", Simulation.OpenedUrls);
-        World.Type("tap GameCenterButton", "wait 1");
+        Assert.Equal(1.25f, Y("GameCenterOverhead"), 2);            // off the screen but on the iPhone
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        World.Type("tap OptionsButton", "wait 1.5", "tap GameCenterButton", "wait 1");
         Assert.Equal(0.85f, Y("GameCenterOverhead"), 2);
         World.Type("tap AchievementsButton", "tap LeaderboardButton");
         Assert.DoesNotContain("[gamecenter]", World.Log.ToString());
         World.Type("tap CloseButton", "wait 1");
         Assert.Equal(1.25f, Y("GameCenterOverhead"), 2);
-        World.Type("tap TrophyButton", "wait 1.2");
+        World.Type("tap CloseButton", "wait 2", "tap TrophyButton", "wait 1.2");
         Assert.Equal("StinkyTrophyRoom", Application.loadedLevelName);
     }
 
@@ -150,5 +155,7 @@ public class MainMenuTests
         Application.platform = RuntimePlatform.Android;
         World.Type("touch OptionsButton", "wait 1");
         Assert.Equal("Sound On", World.Find("SoundText").guiText.text);
+        World.Type("touch CloseButton", "wait 2", "touch HelpButton", "wait 1.5", "swipe left", "wait 1", "touch HelpLeftButton", "wait 1", "swipe left", "wait 1");
+        Assert.Equal(0.5f, World.Find("HelpScreen2").transform.position.x, 2);     // a touch ends before the next swipe
     }
 }

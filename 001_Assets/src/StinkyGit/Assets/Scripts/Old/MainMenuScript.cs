@@ -383,6 +383,7 @@ public class MainMenuScript : MonoBehaviour {
 		PlayerPrefs.SetInt("CITY2Trophy", 0);
 		PlayerPrefs.SetInt("CITY3Trophy", 0);
 		PlayerPrefs.SetInt("HECK1Trophy", 0);
+		PlayerPrefs.SetInt("HECK2Trophy", 0);
 		
 		if(Application.platform == RuntimePlatform.IPhonePlayer)
 		{
