@@ -1,6 +1,6 @@
 // StinkyMain, the game scene, built in code (see Scenes.cs). The inspector numbers here are plain
 // ones that let each part of the game happen within a short run (levels change every few seconds,
-// groups advance after a few hundred points); they are not the shipped game's tuning.
+// groups advance every thousand points); they are not the shipped game's tuning.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -23,7 +23,7 @@ public static partial class Scenes
     class Spawn
     {
         public GameObject prefab; public string type; public int damage, points, receive; public float frequency;
-        public bool isEvent; public string spawnType = "";
+        public bool isEvent; public string spawnType = ""; public float speed;
     }
 
     static Spawn S(GameObject prefab, string type, float frequency, int points = 0, int damage = 0, int receive = 0)
@@ -44,7 +44,7 @@ public static partial class Scenes
         for (int i = 0; i < n; i++)
         {
             level.m_gos_EntityTypes[i] = spawns[i].prefab; level.m_asEffect[i] = ""; level.m_aiDamageVal[i] = spawns[i].damage;
-            level.m_aiPointVal[i] = spawns[i].points; level.m_afFrequency[i] = spawns[i].frequency; level.m_afMoveSpeed[i] = 0;
+            level.m_aiPointVal[i] = spawns[i].points; level.m_afFrequency[i] = spawns[i].frequency; level.m_afMoveSpeed[i] = spawns[i].speed;
             level.m_asType[i] = spawns[i].type; level.m_abIsEventEntity[i] = spawns[i].isEvent; level.m_abIsAnimated[i] = false;
             level.m_asSpawnEntityType[i] = spawns[i].spawnType; level.m_aiReceiveDamageType[i] = spawns[i].receive;
         }
@@ -58,21 +58,21 @@ public static partial class Scenes
         GameObject donut = Entity("Points1_DonutReal");
         GameObject pie = Entity("Points2_PieReal");
         GameObject cake = Entity("Points3_CakeToon");
-        GameObject sparo = Entity("E_SparO_1", typeof(Rigidbody), typeof(PackedSprite), typeof(Bat1Anim));
-        GameObject beatAll = Entity("E_BeatAll_1", typeof(Rigidbody), typeof(PackedSprite), typeof(Beat1Anim));
-        GameObject chomper = Entity("Test_E_Clamp_Speed1", typeof(ChomperAnim));
-        GameObject iCloud = Entity("E_iCloud");
-        GameObject elphAnt = Entity("E_ElphAnt", typeof(Rigidbody), typeof(PackedSprite), typeof(ElphAnt1Anim));
-        GameObject magnetEnemy = Entity("Test_E_MagnetEnemy", typeof(MagnetAnim));
+        GameObject sparo = Entity("E_SparO_1_Selrelia", typeof(Rigidbody), typeof(PackedSprite), typeof(Bat1Anim));
+        GameObject beatAll = Entity("E_BeatAll_1_Selrelia", typeof(Rigidbody), typeof(PackedSprite), typeof(Beat1Anim));
+        GameObject chomper = Entity("Test_E_Clamp_Speed1", typeof(ChomperAnim), typeof(BaseEntityEventScript));
+        GameObject iCloud = Entity("E_iCloud", typeof(BaseEntityEventScript));
+        GameObject elphAnt = Entity("E_ElphAnt", typeof(Rigidbody), typeof(PackedSprite), typeof(ElphAnt1Anim), typeof(BaseEntityEventScript));
+        GameObject magnetEnemy = Entity("Test_E_MagnetEnemy", typeof(MagnetAnim), typeof(BaseEntityEventScript));
         MagnetAnim magnetAnim = (MagnetAnim)magnetEnemy.GetComponent("MagnetAnim");
         magnetAnim.m_goEmitter1 = Go("Emitter1", 0, 0, 0, magnetEnemy);
         magnetAnim.m_goEmitter2 = Go("Emitter2", 0, 0, 0, magnetEnemy);
         Simulation.MakePrefab(magnetEnemy);
-        GameObject health = Entity("PU_Health", typeof(BasePowerupScript));
+        GameObject health = Entity("Health", typeof(BasePowerupScript));
         BasePowerupScript healthPowerup = (BasePowerupScript)health.GetComponent("BasePowerupScript");
         healthPowerup.m_sPUType = "health";
         healthPowerup.m_iHealth = 2;
-        GameObject pepper = Entity("PU_Pepper", typeof(BasePowerupScript));
+        GameObject pepper = Entity("Magnet", typeof(BasePowerupScript));
         ((BasePowerupScript)pepper.GetComponent("BasePowerupScript")).m_sPUType = "magnet";
         GameObject deathPuff = Go("Part_DeathPuff");
         deathPuff.AddComponent<Renderer>();
@@ -83,7 +83,6 @@ public static partial class Scenes
 
         // event entities, one for each of BaseEntityEventScript's routines
         GameObject pathFollower = Entity("E_SparO_Follower", typeof(PackedSprite), typeof(BaseEntityEventScript));
-        ((BaseEntityEventScript)pathFollower.GetComponent("BaseEntityEventScript")).m_fTimeToTravelPath = 6;
         GameObject mudman = Entity("E_Mudman_1", typeof(PackedSprite), typeof(BaseEntityEventScript));
         GameObject shooter = Entity("E_Shooter", typeof(PackedSprite), typeof(BaseEntityEventScript));
         GameObject nimBoss = Entity("E_NimBOSS", typeof(PackedSprite), typeof(BaseEntityEventScript));
@@ -119,7 +118,7 @@ public static partial class Scenes
         ActiveEntityListManager entityList = controller.AddComponent<ActiveEntityListManager>();
         controller.AddComponent<ActiveMidplaneListManager>();
         MasterSpritePreLoadContainer preLoader = controller.AddComponent<MasterSpritePreLoadContainer>();
-        preLoader.m_gos_PreLoadTypes = new[] { mudman };
+        preLoader.m_gos_PreLoadTypes = new[] { pathFollower };
 
         GameObject audioManager = Go("AudioManager");
         Audio(audioManager);
@@ -133,7 +132,7 @@ public static partial class Scenes
         sounds.sfxTrophy = Clip("Trophy"); sounds.sfxSwoosh = Clips("Swoosh", 2); sounds.sfxPoint = Clip("Point");
         sounds.sfxFireworks = Clip("Fireworks"); sounds.sfxEndGame = Clip("EndGame"); sounds.sfxChoir = Clip("Choir");
         sounds.sfxSnarl = Clip("Snarl"); sounds.sfxCountdown = Clip("Countdown"); sounds.sfxDings = Clips("Ding", 2);
-        sounds.sfxEnemyHits = Clips("EnemyHit", 2); sounds.sfxEnemyBounce = Clip("Bounce"); sounds.sfxStartBounce = Clip("StartBounce");
+        sounds.sfxEnemyHits = Clips("EnemyHit", 3); sounds.sfxEnemyBounce = Clip("Bounce"); sounds.sfxStartBounce = Clip("StartBounce");
 
         GameObject musicManager = Go("AudioMusicManager");
         Audio(musicManager);
@@ -159,7 +158,6 @@ public static partial class Scenes
         move.speedy = 10;
         stinky.AddComponent<StinkyEnemyHitHandler>();
         StinkyPowerupHitHandler powerups = stinky.AddComponent<StinkyPowerupHitHandler>();
-        powerups.m_fPepperTime = 5;
         powerups.m_goScoreContainer = scoreContainer;
         GameObject sprite = Go("StinkySprite", 0, 0, 0, stinky);
         sprite.AddComponent<Renderer>();
@@ -287,11 +285,12 @@ public static partial class Scenes
                 Spawn spawn = S(eventEntities[e], "enemy", 100, 0, 1, 2);
                 spawn.isEvent = true;
                 spawn.spawnType = EventSpawnTypes[e];
+                spawn.speed = e == 0 ? 6 : -1;       // the path's travel time; else the sideways step toward Stinky (GoRight adds it)
                 GameObject eventLevel = Level(GroupNames[g] + "Event_" + EventSpawnTypes[e], group, "event", 5, changeTimes, spawn);
                 MasterEventHandlerScript events = eventLevel.AddComponent<MasterEventHandlerScript>();
                 events.m_go_Group = group;
-                events.m_fEventDuration = 4;
-                events.m_afShotTimes = new[] { 1f, 1.5f };
+                events.m_fEventDuration = 6;
+                events.m_afShotTimes = new[] { 3.5f, 1f };          // after the entry moves (the dropper's takes 3 s)
                 events.m_go_Projectile = e == 3 ? lightning : fireball;
                 GameObject path = Go(GroupNames[g] + "PathNodes", 0, 0, 30, eventLevel);
                 path.AddComponent<MovePathPoints>();
@@ -333,23 +332,23 @@ public static partial class Scenes
         gameOverScript.m_go_GameTroller = controller;
         gameOverScript.m_go_BlackBack = Tex("GameOverBlack", 0.5f, 0.5f, 1, 1);
         gameOverScript.m_go_BlackBack.active = false;
-        gameOverScript.m_go_AgainBtnTex = Tex("PlayAgainButton", 0.3f, 0.3f, 0.2f, 0.1f);
+        gameOverScript.m_go_AgainBtnTex = Tex("PlayAgainButton", 0.3f, 0.3f, 0.2f, 0.1f, gameOver);
         gameOverScript.m_go_AgainBtnTex.AddComponent<GameOverPlayAgain>().GameOverGUIController = gameOver;
-        gameOverScript.m_go_MainMenuBtnTex = Tex("GameOverMainMenuButton", 0.7f, 0.3f, 0.2f, 0.1f);
+        gameOverScript.m_go_MainMenuBtnTex = Tex("GameOverMainMenuButton", 0.7f, 0.3f, 0.2f, 0.1f, gameOver);
         gameOverScript.m_go_MainMenuBtnTex.AddComponent<GameOverMainMenu>().GameOverGUIController = gameOver;
-        gameOverScript.m_go_TrophyBtnTex = Tex("GameOverTrophyButton", 0.5f, 0.15f, 0.15f, 0.1f).guiTexture;
+        gameOverScript.m_go_TrophyBtnTex = Tex("GameOverTrophyButton", 0.5f, 0.15f, 0.15f, 0.1f, gameOver).guiTexture;
         gameOverScript.m_go_TrophyBtnTex.gameObject.AddComponent<TrophyGoToFromEnd>().GameOverGUIController = gameOver;
-        gameOverScript.m_go_TrophyShineTex = Tex("GameOverTrophyShine", 0.5f, 0.15f, 1.5f, 1.1f);
-        gameOverScript.m_go_TrophyTextHelper = Go("GameOverTrophyTextHelper", 1.2f, 0.15f);
-        gameOverScript.m_go_SpriteAnimHelper = Go("StinkyEndSpriteHelper", 0, 1);
+        gameOverScript.m_go_TrophyShineTex = Tex("GameOverTrophyShine", 0.5f, 0.15f, 1.5f, 1.1f, gameOver);
+        gameOverScript.m_go_TrophyTextHelper = Go("GameOverTrophyTextHelper", 1.2f, 0.15f, 0, gameOver);
+        gameOverScript.m_go_SpriteAnimHelper = Go("StinkyEndSpriteHelper", 0, 1, 0, gameOver);
         gameOverScript.m_go_StinkyEndSprites = Tex("StinkyEndSprite", 0.5f, 0.6f, 0.3f, 0.3f, gameOverScript.m_go_SpriteAnimHelper).guiTexture;
         gameOverScript.m_aEndgameStinkyTextures = new Texture2D[9];
         for (int i = 0; i < 9; i++) gameOverScript.m_aEndgameStinkyTextures[i] = new Texture2D { name = "StinkyEnd" + GroupNames[i + 1] };
         gameOverScript.m_go_LastScoreText = Text("LastScoreText", 0.5f, 0.75f, "", gameOver);
         gameOverScript.m_go_BestScoreText = Text("HighScoreText", 0.5f, 0.7f, "", gameOver);
-        gameOverScript.m_go_BeatHighScoreHolder = Go("BeatHighScoreHolder", 0.5f, 0.65f);
+        gameOverScript.m_go_BeatHighScoreHolder = Go("BeatHighScoreHolder", 0.5f, 0.65f, 0, gameOver);
         gameOverScript.m_go_BeatHighScoreText = Text("BeatHighScoreText", 0, 0, "", gameOverScript.m_go_BeatHighScoreHolder);
-        gameOverScript.m_go_PostingSpinner = Go("PostingSpinner", 0.5f, 0.5f, -5);
+        gameOverScript.m_go_PostingSpinner = Go("PostingSpinner", 0.5f, 0.5f, -5, gameOver);
         gameOverScript.m_go_PostingText = Text("PostingText", 0.5f, 0.45f, "", gameOver);
         gameOver.SetActiveRecursively(false);
 
@@ -396,7 +395,7 @@ public static partial class Scenes
         howToScript.m_goAnimation.animation.AddClip(howToScript.m_goAnimation.animation.clip, "howto");
 
         groups.m_go_Points = scoreContainer;
-        groups.m_iLevelAdvanceValues = new[] { 300, 600, 900, 1200, 1500, 1800, 2100, 2400, 2700, 100000 };
+        groups.m_iLevelAdvanceValues = new[] { 1000, 2000, 3000, 4000, 5000, 6000, 7000, 8000, 9000, 100000 };
         groups.m_iPointModifierValues = new[] { 3, 3, 3, 3, 3, 3, 3 };
         groups.m_iPointModifierAmounts = new[] { 2, 3, 4, 5, 6, 7, 8 };
         groups.m_fFallSpeed = 1;

@@ -18,6 +18,7 @@ public class GameAdvanceTests
         Drop(Pepper);
         PlayerMoveScript move = Script<PlayerMoveScript>("Stinky");
         Assert.True(move.GetIsInvuln());
+        Assert.Equal(1, Script<TrophyTrackerScript>("TrophyStats").m_iTMC);   // counted for the pepper trophy
         Assert.True(World.Find("MagnetParticles1").particleEmitter.emit);
         Assert.True(sky.m_gos_LevelTypes[40].active);                        // the magnet bonus level
         World.Type("wait 0.3");
@@ -26,9 +27,9 @@ public class GameAdvanceTests
         Drop(SparO);
         Assert.Equal(9, life.m_iStinkyLife);
 
-        World.Type("wait 4.5");                                              // the pepper lasts m_fPepperTime (5 s)
+        World.Type("wait 9");                                                // the pepper lasts m_fPepperTime (10 s)
         Assert.True(move.GetIsInvuln());
-        World.Type("wait 0.3");
+        World.Type("wait 0.8");
         Assert.False(move.GetIsInvuln());
         Assert.False(World.Find("MagnetParticles1").particleEmitter.emit);
         Assert.False(sky.m_gos_LevelTypes[40].active);
@@ -68,7 +69,7 @@ public class GameAdvanceTests
         GroupManagerScript groups = Script<GroupManagerScript>("GameController");
         for (int i = 35; i < 40; i++) sky.m_gos_LevelSpawnWeight[i] = 0;    // no other event after this one
         sky.SpawnNewLevel(35 + eventType);
-        World.Type("wait 2");
+        World.Type("wait 4");                                                // the first shot comes after the entry move
         Assert.Equal("event", sky.GetActiveLevelName());
         Assert.Contains(groups.activePathedObjectList, go => go.name == entity);
         if (projectile != null) Assert.NotNull(World.Find(projectile));
@@ -79,21 +80,18 @@ public class GameAdvanceTests
     }
 
     [Fact]
-    public void APreloadedEventEntityIsGivenBackWhenEaten()
+    public void APreloadedEventEntityIsGivenBackWhenItsPathEnds()
     {
         Play();
         GroupManagerScript groups = Script<GroupManagerScript>("GameController");
-        Script<GroupControllerScript>("Sky").SpawnNewLevel(36);             // the mudman, preloaded
+        Script<GroupControllerScript>("Sky").SpawnNewLevel(35);             // the path follower, preloaded
         World.Type("wait 0.2");
-        GameObject mudman = groups.activePathedObjectList[0];
+        GameObject follower = groups.activePathedObjectList[0];
         MasterSpritePreLoadContainer preLoader = Script<MasterSpritePreLoadContainer>("GameController");
-        Assert.Null(preLoader.TakePreLoadEntity("E_Mudman_1"));              // the only one is in use
-        ((BaseEntityScript)mudman.GetComponent("BaseEntityScript")).SetDamageReceiveType(0);
-        Script<PlayerMoveScript>("Stinky").toggleInvulnerability(true);
-        mudman.transform.position = World.Find("Stinky").transform.position;
-        World.Type("wait 0.1");
+        Assert.Null(preLoader.TakePreLoadEntity("E_SparO_Follower"));        // the only one is in use
+        World.Type("wait 6.5");
         Assert.Empty(groups.activePathedObjectList);
-        Assert.Same(mudman, preLoader.TakePreLoadEntity("E_Mudman_1"));
+        Assert.Same(follower, preLoader.TakePreLoadEntity("E_SparO_Follower"));
     }
 
     [Fact]
@@ -103,7 +101,7 @@ public class GameAdvanceTests
         GroupManagerScript groups = Script<GroupManagerScript>("GameController");
         Script<GroupControllerScript>("Sky").SpawnNewLevel(39);             // the tracker
         World.Type("wait 0.2");
-        Script<ScoreControllerScript>("ScoreContainer").UpdateScore(350);
+        Script<ScoreControllerScript>("ScoreContainer").UpdateScore(1050);
         World.Type("wait 1");
         Assert.Equal(0, groups.m_iActiveGroup);
         Assert.True(((BaseEntityScript)groups.activePathedObjectList[0].GetComponent("BaseEntityScript")).GetShouldInform());
@@ -116,7 +114,7 @@ public class GameAdvanceTests
     {
         Play();
         GroupManagerScript groups = Script<GroupManagerScript>("GameController");
-        Script<ScoreControllerScript>("ScoreContainer").UpdateScore(350);
+        Script<ScoreControllerScript>("ScoreContainer").UpdateScore(1050);
         World.Type("wait 0.1");
         Assert.Equal(1, groups.m_iActiveGroup);
         Assert.Equal("Backdrops/cave1_back2", World.Find("Cave1Background").renderer.material.mainTexture.name);

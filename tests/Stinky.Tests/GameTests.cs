@@ -243,6 +243,7 @@ public class GameTests
         life.m_iStinkyLife = 8;
         Drop(Health);
         Assert.Equal(9, life.m_iStinkyLife);
+        Assert.Equal(1, Script<TrophyTrackerScript>("TrophyStats").m_iTHC);   // counted for the heart trophy
         Assert.NotNull(World.Find("PointsMover(Clone)"));       // the "+N" mover
         Assert.Equal("+2", World.Find("PointsMover(Clone)").guiText.text);
     }
