@@ -188,6 +188,7 @@ public static partial class Scenes
         fart.m_go_Stinky = sprite;
         fart.gameController = controller;
         fart.tapText = Text("TapToFartText", 0.5f, 0.12f, "Tap to fart!").gameObject;
+        fart.tapText.transform.localScale = Vector3.zero;      // hidden until a pound is there
         fart.tapText.AddComponent<FartTextManager>();
 
         GameObject lifeBarParent = Go("LifeBarWidth", 0.2f, 0.95f);

@@ -285,7 +285,7 @@ public class GroupManagerScript : MonoBehaviour
 	public virtual void ResetToStoredFallSpeedAndUpdate()
 	{
 		m_fFallSpeed = m_StoredFallSpeed;
-		if (m_iActiveGroup > 0)
+		if (m_iActiveGroup > 0 && m_gos_GroupTypes[m_iActiveGroup - 1])
 		{
 			GroupControllerScript groupBefore = (GroupControllerScript)m_gos_GroupTypes[m_iActiveGroup - 1].GetComponent("GroupControllerScript");
 			groupBefore.UpdateFallSpeed(m_fFallSpeed);

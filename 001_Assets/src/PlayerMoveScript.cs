@@ -119,6 +119,15 @@ public class PlayerMoveScript : PlayerMoveScriptAndroidWASD
 	{
 		if (m_iGroundPoundLevel < m_iMaxGroundPoundLevel)
 			m_iGroundPoundLevel++;
+
+		// the gulp and the multiplier tick; "Tap to fart!" pops up once a pound is there
+		StinkyAnim stinkyAnimScpt = (StinkyAnim)m_go_StinkySprite.GetComponent("StinkyAnim");
+		stinkyAnimScpt.AdvancePitchLevel();
+		if (m_iGroundPoundLevel == 1)
+		{
+			FartControllerScript fartScpt = (FartControllerScript)m_go_FartBar.GetComponent("FartControllerScript");
+			iTween.ScaleTo(fartScpt.tapText, iTween.Hash("x", 1, "y", 1, "time", 0.5f, "oncomplete", "ScaleDown"));
+		}
 	}
 
 	public virtual void ResetGroundPoundLevel()

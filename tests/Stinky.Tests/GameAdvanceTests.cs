@@ -54,6 +54,16 @@ public class GameAdvanceTests
         Assert.Equal(1f, groups.m_fFallSpeed);
         World.Type("click");
         Assert.False(groups.GetGroundPoundActive());                         // the level was spent
+
+        Script<ScoreControllerScript>("ScoreContainer").UpdateScore(1050);
+        World.Type("wait 16");                                               // Cave1 has come in and Sky is gone
+        for (int i = 0; i < 3; i++) groups.HandleMultiplier(true);
+        World.Type("click", "wait 1");
+        Assert.False(groups.GetGroundPoundActive());                         // a pound ends after a transition too
+        Assert.Equal(1f, groups.m_fFallSpeed);
+        for (int i = 0; i < 3; i++) groups.HandleMultiplier(true);
+        World.Type("click");
+        Assert.True(groups.GetGroundPoundActive());                          // and the next one is possible
     }
 
     [Theory]
@@ -72,7 +82,16 @@ public class GameAdvanceTests
         World.Type("wait 4");                                                // the first shot comes after the entry move
         Assert.Equal("event", sky.GetActiveLevelName());
         Assert.Contains(groups.activePathedObjectList, go => go.name == entity);
-        if (projectile != null) Assert.NotNull(World.Find(projectile));
+        if (projectile != null)
+        {
+            TrophyTrackerScript trophies = Script<TrophyTrackerScript>("TrophyStats");
+            int hits = trophies.m_iTFC + trophies.m_iTLC;
+            GameObject shot = World.Find(projectile);
+            iTween.Stop(shot);
+            shot.transform.position = World.Find("Stinky").transform.position;
+            World.Type("wait 0.1");
+            Assert.Equal(hits + 1, trophies.m_iTFC + trophies.m_iTLC);       // a shot's hit is counted once
+        }
         World.Type("wait 10");
         Assert.Empty(groups.activePathedObjectList);
         World.Type("wait 6");

@@ -8,19 +8,22 @@ public class StinkyEnemyHitHandler : PlayerEnemyHitHandlerScript
 	bool m_bGameOver;
 	HealthControllerScript m_HealthScpt;
 	StinkyColor m_StinkyColorScpt;
+	StinkyAnim m_StinkyAnimScpt;
 
 	public virtual void Start()
 	{
 		m_HealthScpt = GameObject.Find("StinkyLifeBar").GetComponent("HealthControllerScript") as HealthControllerScript;
 		m_StinkyColorScpt = GameObject.Find("StinkySprite").GetComponent("StinkyColor") as StinkyColor;
+		m_StinkyAnimScpt = GameObject.Find("StinkySprite").GetComponent("StinkyAnim") as StinkyAnim;
 	}
 
-	// damage goes to the life bar and sickens Stinky; nothing while invulnerable or after game over
+	// damage goes to the life bar, with the hit sound and bite, and sickens Stinky; nothing while invulnerable or after game over
 	public override void BasicEnemyHitStinky(int damage)
 	{
 		if (m_bInvuln || m_bGameOver)
 			return;
 
+		m_StinkyAnimScpt.onEatEnemy();
 		m_StinkyColorScpt.Sicken();
 		m_HealthScpt.applyDamage(damage);
 	}

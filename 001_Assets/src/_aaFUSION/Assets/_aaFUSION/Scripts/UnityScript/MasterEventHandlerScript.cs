@@ -95,7 +95,7 @@ public class MasterEventHandlerScript : MonoBehaviour {
 		GameObject shot = (GameObject)Instantiate(m_go_Projectile, from.transform.position, Quaternion.identity);
 		BaseEntityScript shotScript = (BaseEntityScript)shot.GetComponent("BaseEntityScript");
 		BaseEntityScript fromScript = (BaseEntityScript)from.GetComponent("BaseEntityScript");
-		shotScript.initEntity("", fromScript.m_iDamageVal, 0, 0, 0, "enemy", false, false, 1f, 0);
+		shotScript.initEntity("", fromScript.m_iDamageVal, 0, 0, 0, "enemy", true, false, 1f, 0);
 		BaseEntityEventScript shotEvent = (BaseEntityEventScript)shot.GetComponent("BaseEntityEventScript");
 		if (m_sSpawnType == "shooter") {
 			shotEvent.startShootingBullet(m_fProjectileTravelTime, s_afShotAngles[Random.Range(0, s_afShotAngles.Length)]);
