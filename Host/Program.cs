@@ -48,9 +48,10 @@ public static class Program
                 GameObject touched = Find(rest);
                 if (touched != null && OnScreen(touched))
                 {
-                    Input.AddTouch(ScreenPoint(touched), TouchPhase.Began);
+                    Vector2 point = ScreenPoint(touched);
+                    Input.AddTouch(point, TouchPhase.Began);
                     Simulation.Step();
-                    Input.AddTouch(ScreenPoint(touched), TouchPhase.Ended);
+                    Input.AddTouch(point, TouchPhase.Ended);
                     Simulation.Step();
                 }
                 break;

@@ -13,8 +13,9 @@ public class StinkyEnemyHitHandler : PlayerEnemyHitHandlerScript
 	public virtual void Start()
 	{
 		m_HealthScpt = GameObject.Find("StinkyLifeBar").GetComponent("HealthControllerScript") as HealthControllerScript;
-		m_StinkyColorScpt = GameObject.Find("StinkySprite").GetComponent("StinkyColor") as StinkyColor;
-		m_StinkyAnimScpt = GameObject.Find("StinkySprite").GetComponent("StinkyAnim") as StinkyAnim;
+		GameObject sprite = GameObject.Find("StinkySprite");
+		m_StinkyColorScpt = sprite.GetComponent("StinkyColor") as StinkyColor;
+		m_StinkyAnimScpt = sprite.GetComponent("StinkyAnim") as StinkyAnim;
 	}
 
 	// damage goes to the life bar, with the hit sound and bite, and sickens Stinky; nothing while invulnerable or after game over
