@@ -49,18 +49,12 @@ public static class Program
                 if (touched != null && OnScreen(touched))
                 {
                     Vector2 point = ScreenPoint(touched);
-                    Input.AddTouch(point, TouchPhase.Began);
-                    Simulation.Step();
-                    Input.AddTouch(point, TouchPhase.Ended);
-                    Simulation.Step();
+                    Gesture(point, point);
                 }
                 break;
             case "swipe":
                 float from = rest == "left" ? 0.8f : 0.2f, to = rest == "left" ? 0.2f : 0.8f;
-                Input.AddTouch(new Vector2(from * Screen.width, Screen.height / 2), TouchPhase.Began);
-                Simulation.Step();
-                Input.AddTouch(new Vector2(to * Screen.width, Screen.height / 2), TouchPhase.Ended);
-                Simulation.Step();
+                Gesture(new Vector2(from * Screen.width, Screen.height / 2), new Vector2(to * Screen.width, Screen.height / 2));
                 break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest)); Simulation.Step(); break;
             case "click": Input.Click(); Simulation.Step(); break;
@@ -69,11 +63,19 @@ public static class Program
             case "axis": Input.SetAxis("Horizontal", float.Parse(words[1])); Input.SetAxis("Vertical", float.Parse(words[2])); break;
             case "show": Show(); break;
             case "prefs":
-                string path = Environment.GetEnvironmentVariable("STINKY_PREFS") ?? "stinky.prefs";
-                if (File.Exists(path)) Console.Write(File.ReadAllText(path));
+                if (File.Exists(PlayerPrefs.Path)) Console.Write(File.ReadAllText(PlayerPrefs.Path));
                 break;
             default: Console.WriteLine("unknown command: " + words[0]); break;
         }
+    }
+
+    // a touch that begins at one point and ends at the other on the next frame
+    static void Gesture(Vector2 began, Vector2 ended)
+    {
+        Input.AddTouch(began, TouchPhase.Began);
+        Simulation.Step();
+        Input.AddTouch(ended, TouchPhase.Ended);
+        Simulation.Step();
     }
 
     static GameObject Find(string name)

@@ -115,7 +115,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, string> s_Values = new Dictionary<string, string>();
-        static string Path { get { return Environment.GetEnvironmentVariable("STINKY_PREFS") ?? "stinky.prefs"; } }
+        public static string Path { get { return Environment.GetEnvironmentVariable("STINKY_PREFS") ?? "stinky.prefs"; } }
 
         internal static void Load()
         {
