@@ -186,6 +186,20 @@ public class GameTests
         Assert.Null(World.Find("QuitElements"));
     }
 
+    [Fact]
+    public void ARandomEnemySoundStartedWhileAudioIsNotReadyWaitsItsTurn()
+    {
+        Load();
+        AudioManager sounds = Script<AudioManager>("AudioManager");
+        sounds.StartCoroutine(sounds.PlayEnemy("Beetle", 1));
+        World.Type("wait 1.1");                                      // played, and the random sounds begin
+        sounds.audioReady = false;                                   // as inside SoundCanStartAgain's 0.1 s
+        sounds.audio.lastOneShot = null;
+        sounds.StartCoroutine("BeetleRandom");
+        Assert.Null(sounds.audio.lastOneShot);                       // after its wait, not at once and again and again
+        World.Type("wait 5");                                        // and the game goes on
+    }
+
     static void GameOverWith(int score, int highScore)
     {
         Play();

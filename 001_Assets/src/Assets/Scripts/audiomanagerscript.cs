@@ -65,10 +65,7 @@ public class AudioManager : MonoBehaviour {
 
 	public virtual IEnumerator BirdRandom ()
 	{
-		if(audioReady)
-		{
 			delayRand = UnityEngine.Random.Range(2.0f, 5.0f);    yield return new WaitForSeconds(delayRand);
-		}
 		if(m_bEnemyRandomSound)
 		{
 			int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxSparO)));
@@ -80,10 +77,7 @@ public class AudioManager : MonoBehaviour {
 
 	public virtual IEnumerator BatRandom ()
 	{
-		if(audioReady)
-		{
 			delayRand = UnityEngine.Random.Range(2.0f, 5.0f);    yield return new WaitForSeconds(delayRand);
-		}
 		if(m_bEnemyRandomSound)
 		{
 			int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxTwirlyBat)));
@@ -95,10 +89,7 @@ public class AudioManager : MonoBehaviour {
 
 	public virtual IEnumerator BeetleRandom ()
 	{
-		if(audioReady)
-		{
 			delayRand = UnityEngine.Random.Range(2.0f, 5.0f);    yield return new WaitForSeconds(delayRand);
-		}
 		if(m_bEnemyRandomSound)
 		{
 			int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxBeatAll)));
