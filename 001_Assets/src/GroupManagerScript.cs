@@ -457,6 +457,9 @@ public class GroupManagerScript : MonoBehaviour
 			groupController.ResetForReplay();
 		}
 		m_iActiveGroup = 0;
+		m_bUpdateZForGameOver1 = false;
+		m_bUpdateZForGameOver2 = false;
+		m_fFallSpeed = 1;
 		GameObject hLifeBar = GameObject.Find("StinkyLifeBar");
 		HealthControllerScript healthScpt = (HealthControllerScript)hLifeBar.GetComponent("HealthControllerScript");
 		healthScpt.m_iStinkyLife = (int)healthScpt.m_iMaxStinkyLife;
@@ -468,7 +471,6 @@ public class GroupManagerScript : MonoBehaviour
 		GroupControllerScript groupScpt = (GroupControllerScript)m_gos_GroupTypes[m_iActiveGroup].GetComponent("GroupControllerScript");
 		groupScpt.ActivateGroup(_mySpriteManager, m_fFallSpeed);
 		m_NumConsecutiveCollections = 0;
-		m_fFallSpeed = 1;
 	}
 
 	public virtual void GameOver()

@@ -81,7 +81,7 @@ public class PlayerMoveScriptAndroidWASD : MonoBehaviour
 		{
 			if(notturning)
 			{
-				while(transform.eulerAngles.y > 355)
+				while(transform.eulerAngles.y <= 355)
 				{
 					yield return null;
 					transform.Rotate(-Vector3.up * Time.deltaTime*4, Space.World);

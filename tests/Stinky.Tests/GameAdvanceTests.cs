@@ -49,7 +49,9 @@ public class GameAdvanceTests
         World.Type("click");
         Assert.True(groups.GetGroundPoundActive());
         Assert.Equal(10f, groups.m_fFallSpeed);
-        World.Type("wait 1");                                                // level 1: one second
+        World.Type("wait 0.2");
+        Assert.Contains(Script<PackedSprite>("StinkySprite").defaultAnim, new[] { 16, 19, 22 });   // the pound's own animation
+        World.Type("wait 0.8");                                              // level 1: one second
         Assert.False(groups.GetGroundPoundActive());
         Assert.Equal(1f, groups.m_fFallSpeed);
         World.Type("click");

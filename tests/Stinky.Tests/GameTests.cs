@@ -96,6 +96,8 @@ public class GameTests
         float height = stinky.position.y;
         World.Type("axis 1 0", "wait 2");
         Assert.Equal(5.6f, stinky.position.x, 1);                 // clamped at the right edge
+        World.Type("axis 0 0", "wait 6");
+        Assert.True(stinky.eulerAngles.y < 5 || stinky.eulerAngles.y > 355);   // turned back from the right tilt
         World.Type("axis 0 0", "tilt -0.5 0 -1", "wait 0.3");
         Assert.True(stinky.position.x < 4f);
         World.Type("tilt 0 0 -1");
@@ -129,6 +131,7 @@ public class GameTests
         Assert.True(first == null || first.transform.position.z > z);
         Assert.NotEmpty(Script<ActiveMidplaneListManager>("GameController").activeObjectList);
         World.Type("wait 4");
+        Assert.Contains(Script<ActiveMidplaneListManager>("GameController").activeObjectList, m => m.transform.position.x == 5);   // a right-side spawn
         Assert.True(first == null);                                  // died at the top
         Assert.DoesNotContain(first, entities.activeObjectList);
         GroupControllerScript sky = Script<GroupControllerScript>("Sky");

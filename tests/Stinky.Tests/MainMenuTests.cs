@@ -79,7 +79,7 @@ public class MainMenuTests
     public void HelpPagesTurnByButtonsAndSwipes()
     {
         Menu();
-        World.Type("tap HelpButton", "wait 1.5");
+        World.Type("swipe left", "tap HelpButton", "wait 1.5");           // a swipe with help closed is let go
         Assert.Equal(0.5f, World.Find("HelpScreen1").transform.position.x, 2);
         World.Type("tap HelpRightButton", "wait 1", "tap HelpRightButton", "wait 1");
         Assert.Equal(0.5f, World.Find("HelpScreen2").transform.position.x, 2);

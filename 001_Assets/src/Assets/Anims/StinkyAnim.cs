@@ -51,6 +51,7 @@ public class StinkyAnim : MonoBehaviour{
 	 
 	// Update is called once per frame
     public void Update () {	
+		if(gPound) return;
 		if(transform.position.z < animmidlowline && stinkyScript.defaultAnim != 4){
 			animdown = true;
 			animmid = false;

@@ -65,12 +65,12 @@ public class FartControllerScript : MonoBehaviour
                     }
                     else
                     {
-                        Vector3 widthScale = m_go_FartBarArray[m_iStinkyGroundPoundLevel].transform.localScale;
+                        Vector3 widthScale = m_go_FartBarArray[i].transform.localScale;
                         widthScale.x = 0;
-                        m_go_FartBarArray[m_iStinkyGroundPoundLevel].transform.localScale = widthScale;
-                        Vector3 heightScale = m_go_FartBarArray[m_iStinkyGroundPoundLevel].transform.localScale;
+                        m_go_FartBarArray[i].transform.localScale = widthScale;
+                        Vector3 heightScale = m_go_FartBarArray[i].transform.localScale;
                         heightScale.y = 0;
-                        m_go_FartBarArray[m_iStinkyGroundPoundLevel].transform.localScale = heightScale;
+                        m_go_FartBarArray[i].transform.localScale = heightScale;
                     }
                 }
             }
@@ -107,12 +107,12 @@ public class FartControllerScript : MonoBehaviour
             if (m_iStinkyFart == 0)
             {
                 for(int i = 0; i < m_go_FartBarArray.Length; i++) {
-                    Vector3 widthScale = m_go_FartBarArray[m_iStinkyGroundPoundLevel].transform.localScale;
+                    Vector3 widthScale = m_go_FartBarArray[i].transform.localScale;
                     widthScale.x = 0;
-                    m_go_FartBarArray[m_iStinkyGroundPoundLevel].transform.localScale = widthScale;
-                    Vector3 heightScale = m_go_FartBarArray[m_iStinkyGroundPoundLevel].transform.localScale;
+                    m_go_FartBarArray[i].transform.localScale = widthScale;
+                    Vector3 heightScale = m_go_FartBarArray[i].transform.localScale;
                     heightScale.y = 0;
-                    m_go_FartBarArray[m_iStinkyGroundPoundLevel].transform.localScale = heightScale;
+                    m_go_FartBarArray[i].transform.localScale = heightScale;
                 }
             }
             else

@@ -352,9 +352,9 @@ public class AudioManager : MonoBehaviour {
 				StopCoroutine("BatRandom");
 				StopCoroutine("BeetleRandom");
 				m_bEnemyRandomSound = false;
+				m_iTotalEntities = 0;
 				if(audio.isPlaying)
 				{
-					m_iTotalEntities = 0;
 					audio.Stop();
 				}
 			}

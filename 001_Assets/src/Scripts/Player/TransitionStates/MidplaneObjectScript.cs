@@ -36,7 +36,7 @@ public class MidplaneObjectScript : MonoBehaviour{
 		}
 		else
 		{
-			transform.position = new Vector3(spawnLocX,transform.position.y,transform.position.z);
+			transform.position = new Vector3(spawnLocRight,transform.position.y,transform.position.z);
 		}
 		
 		transform.localScale = new Vector3(xScale,transform.localScale.y,zScale);

@@ -190,6 +190,7 @@ public class MainMenuScript : MonoBehaviour {
 								m_iSwipeValue = -1;
 							}
 						}
+						m_iSwipeValue = -1;
                     }
 					else
 					{
