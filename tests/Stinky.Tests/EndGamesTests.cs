@@ -33,9 +33,8 @@ public class EndGamesTests
         return option;
     }
 
-    static void SetOption(int id, float progress)
+    static void SetOption(int id, float progress, int parent = 0)
     {
-        int parent = 0;
         Messenger<int, int, float>.BroadcastToAllListeners("EndAPI:SetOption", ref id, ref parent, ref progress);
     }
 
@@ -65,6 +64,8 @@ public class EndGamesTests
             loader.SendMessage("AssignPreviousNews");
             loader.SendMessage("AssignPreviousNews");
             Assert.Equal("Thanks for playing", loader.m_NewsSubject.text);
+            loader.SendMessage("AssignCurrentNews");
+            Assert.Equal("Thanks for playing", loader.m_NewsSubject.text);
         }
     }
 
@@ -72,6 +73,9 @@ public class EndGamesTests
     public void NoNewsShowsTheWelcomeItem()
     {
         World.Fresh();
+        NewsLoader failed = News();
+        Messenger.BroadcastToAllListeners("EndAPI:LoadNewsComplete");           // the service failed: no list at all
+        Assert.Equal("Welcome!", failed.m_NewsSubject.text);
         NewsLoader loader = News();
         GameObject source = new GameObject("Source");
         Messenger<List<EndGamesAPIModels.NewsItem>>.AddListener(source, "EndAPI:GetAllNews",
@@ -94,7 +98,7 @@ public class EndGamesTests
             Assert.Equal(40, Option(1).UserValues.Progress);
             Assert.False(Option(1).UserValues.Unlocked);
 
-            SetOption(3, 50);                      // completes at its AchievementAmount
+            SetOption(3, 50, 1);                   // completes at its AchievementAmount, under its parent
             Assert.True(Option(3).UserValues.Unlocked);
             Assert.False(HasOption(3));            // its parent is still locked
             SetOption(1, 150);

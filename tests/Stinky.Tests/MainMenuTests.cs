@@ -112,6 +112,7 @@ public class MainMenuTests
             World.Type("wait 1", "tap TrophyButton", "wait 5", "tap TrophyMainMenuButton", "wait 6", "tap NewsButton", "wait 1");
             Assert.Equal("StinkyMainMenu", Application.loadedLevelName);
             Assert.Equal("New trophies", World.Find("NewsSubject").guiText.text);    // a second visit shows the news again
+            Assert.Single(Simulation.ActiveObjects(), go => go.name == "EndGamesAPI");
         }
     }
 

@@ -44,8 +44,9 @@ public class NewsLoader : MonoBehaviour
 		List<EndGamesAPIModels.NewsItem> newsItemList = null;
 
 		Messenger<List<EndGamesAPIModels.NewsItem>>.BroadcastToAllListeners("EndAPI:GetAllNews", ref newsItemList);
+		if(null== newsItemList) newsItemList = new List<EndGamesAPIModels.NewsItem>();	// the news failed to load
 
-		if(null!= newsItemList)		//we get some news from EndAPI
+		if(null!= newsItemList)		//we get some news from EndAPI, or none
 		{
 			if(newsItemList.Count>0)
 			{	
@@ -165,7 +166,6 @@ public class NewsLoader : MonoBehaviour
 	private void AssignCurrentNews()
 	{
 		m_NewsText.text = m_NewsList[newsIdx] as string;
-		subjectIdx = (subjectIdx+1>= m_SubjectList.Count) ? 0 :(subjectIdx+1);
 		m_NewsSubject.text = m_SubjectList[subjectIdx] as string;
 		
 		m_Newslink = m_LinkList[linkIdx] as string;

@@ -48,7 +48,7 @@ public class EndGamesAPI : MonoBehaviour
     List<LoadType> m_Preloading = new List<LoadType>();
     List<LoadType> m_IsLoading = new List<LoadType>();
 
-    bool m_Init;
+    static EndGamesAPI s_Instance;
     bool m_Enabled;
     string m_Url;
     Dictionary<int, EndGamesAPIModels.Option> m_Options;
@@ -58,11 +58,12 @@ public class EndGamesAPI : MonoBehaviour
     EndGamesAPIModels.UserRecord m_UserInfo = new EndGamesAPIModels.UserRecord();
 
     void Awake() {
-        if (!m_Init) {
+        if (!s_Instance) {
             DontDestroyOnLoad(this.gameObject);
-            m_Init = true;
+            s_Instance = this;
         }
         else {
+            s_Instance.Refresh();   // the scene's news and options listeners hear from the one that stays
             DestroyImmediate(this.gameObject);
         }
     }
@@ -575,8 +576,8 @@ public class EndGamesAPI : MonoBehaviour
                 Debug.LogWarning("EndAPI:LoadOptionsError: " + err);
                 Messenger<string>.Broadcast(this.gameObject, "EndAPI:LoadOptionsError", ref err);
             }
+            LoadFinished(LoadType.OPTIONS);
         }     
-        LoadFinished(LoadType.OPTIONS);
     }
 
     private void OnGetOption(ref int optionID, ref EndGamesAPIModels.Option option)
@@ -651,6 +652,7 @@ public class EndGamesAPI : MonoBehaviour
         if (userOption == null) {
             userOption = new EndGamesAPIModels.UserOption(optionID);
             container.Add(optionID, userOption);
+            option.UserValues = userOption;
         }
 
         //set contents
@@ -697,8 +699,8 @@ public class EndGamesAPI : MonoBehaviour
                 Debug.LogWarning("EndAPI:LoadNewsError: " + err);
                 Messenger<string>.Broadcast(this.gameObject, "EndAPI:LoadNewsError", ref err);
             }
+            LoadFinished(LoadType.NEWS);
         }
-        LoadFinished(LoadType.NEWS);
     }
 
     private void OnGetNews(ref int index, ref EndGamesAPIModels.NewsItem news)
@@ -748,6 +750,7 @@ public class EndGamesAPI : MonoBehaviour
     {
         if (!PlatformExtraInfo.IsInternetReachable()) {
             request.Response = new EndGamesAPIModels.EndApiResponse(-1000, "No internets").ToJsonString();
+            yield break;
         }
         string queryString = "?" + AssembleQueryString(request.Parameters);       
         string url = m_Url + request.Function;
@@ -793,6 +796,7 @@ public class EndGamesAPI : MonoBehaviour
             }
 
             if (wwwReq.error == null && !fail) { break; }
+            if (tries + 1 >= m_WebTries) { break; }
             if (request.PostData != null) {
                 WWWForm retryForm = GetPostForm(request.PostData);
                 wwwReq = new WWW(url, retryForm.data, retryForm.headers);
