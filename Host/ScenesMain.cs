@@ -192,6 +192,7 @@ public static partial class Scenes
         fart.tapText.AddComponent<FartTextManager>();
 
         GameObject lifeBarParent = Go("LifeBarWidth", 0.2f, 0.95f);
+        lifeBarParent.transform.localScale = new Vector3(-1, 1, 1);       // a full bar, in updateLifeBar's widths
         GameObject lifeBar = Go("StinkyLifeBar", 0, 0, 0, lifeBarParent);
         HealthControllerScript life = lifeBar.AddComponent<HealthControllerScript>();
         life.m_iMaxStinkyLife = 9;

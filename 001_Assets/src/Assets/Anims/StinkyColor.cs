@@ -159,6 +159,7 @@ public class StinkyColor : MonoBehaviour{
         if (isPeppered)
         {
             isPeppered = false;
+            isGreen = false;
         }
         else
         {

@@ -370,7 +370,7 @@ public class BaseEntityEventScript : MonoBehaviour
             {
                 while (pointInTime <= 0.35f)
                 {
-                    renderer.material.color = Color.Lerp(startColor, attackColor2, pointInTime / 0.4f);
+                    renderer.material.color = Color.Lerp(startColor, attackColor2, pointInTime / 0.35f);
                     pointInTime += Time.deltaTime;
                     yield return 0;
                 }
@@ -901,7 +901,7 @@ public class BaseEntityEventScript : MonoBehaviour
         m_bShouldTrackPlayer = true;
         m_fTrackingTravelTime = travelTime;
         m_fTrackingEventTotalTime = eventDuration;
-        m_bPreviousTime = 0;
+        m_fPreviousTime = 0;
         TrackingPlayerStart();
     }
     

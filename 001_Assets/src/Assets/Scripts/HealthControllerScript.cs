@@ -44,7 +44,7 @@ public class HealthControllerScript : MonoBehaviour
     public virtual void updateLifeBar()
     {
         float toWidth = m_iStinkyLife / m_iMaxStinkyLife * -1;
-        float fromWidth = (m_iStinkyLife + 1) / m_iMaxStinkyLife * -1;
+        float fromWidth = transform.parent.localScale.x;
         Hashtable widthArgs = iTween.Hash(new object[]{"from", fromWidth, "to", toWidth, "time", 0.25f, "onupdate", "changeHealthWidth"});
         iTween.ValueTo(gameObject, widthArgs);
         Boo.Lang.Hash punchArgs = new Boo.Lang.Hash();

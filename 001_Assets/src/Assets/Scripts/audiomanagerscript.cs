@@ -307,6 +307,7 @@ public class AudioManager : MonoBehaviour {
 														{
 															if((enemyType=="Bounce") && audioReady)
 															{
+																audio.volume = 1.0f;
 																audio.PlayOneShot(sfxEnemyBounce);
 															}
 														}
@@ -428,6 +429,7 @@ public class AudioManager : MonoBehaviour {
 		{
 			return;
 		}
+		audio.volume = 1.0f;
 		audio.PlayOneShot(sfxDings[dingType]);
 	}
 
@@ -458,6 +460,7 @@ public class AudioManager : MonoBehaviour {
 		{
 			return;
 		}
+		audio.volume = 1.0f;
 		audio.PlayOneShot(sfxCountdown);
 	}
 
@@ -467,6 +470,7 @@ public class AudioManager : MonoBehaviour {
 		{
 			return;
 		}
+		audio.volume = 1.0f;
 		if((enemyType=="Bird") || (enemyType=="E_SparO_1_Selrelia(Clone)"))
 		{
 			audio.PlayOneShot(sfxEnemyHits[0]);

@@ -300,6 +300,7 @@ public class GroupControllerScript : MonoBehaviour
 					}
 				}
 			}
+			m_ActiveLevelName = currLCS.GetName();
 		}
 
 		

@@ -191,6 +191,7 @@ public class TestStoryboardScript : MonoBehaviour
 	public /*virtual*/ void  StartTheGame()
 	{
 		if(quitSelected) return;
+		m_bClickToggle = false;
 		iTween.FadeTo( m_go_BlackBack, new Hashtable { {"alpha", 1 }, { "time", .1f }, { "onComplete", "GetOuttaHere" }, {"onCompleteTarget", this.gameObject} });
 	}
 

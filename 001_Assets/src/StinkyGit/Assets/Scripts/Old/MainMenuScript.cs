@@ -713,7 +713,7 @@ public class MainMenuScript : MonoBehaviour {
 		if(!audioScript)
 			return;
 	
-		if(htmlLinkName != null)
+		if(htmlLinkName != string.Empty)
 		{
 			audioScript.ButtonPress();
 			Application.OpenURL(htmlLinkName);
