@@ -23,7 +23,6 @@ public class testPrefabAtRuntime : MonoBehaviour
             int materialIndex = ctr % 2;
             ctr++;
             SetTexture (cubeObject, materialIndex);
-            ctr++;
         }
     }
 }

@@ -13,13 +13,13 @@ public class Beat1Anim : MonoBehaviour{
 		float xVelocity = transform.rigidbody.velocity.x;
 		bool mybool = true;
 		
-		if (xVelocity >= -0.01) {
+		if (xVelocity >= 0.01) {
 			if (negx == false) {
 				negx = true;
 				StartCoroutine(FlipTheBird());
 			}
 		}
-		else if (xVelocity <= 0.01) {
+		else if (xVelocity <= -0.01) {
 			if (negx == mybool) {
 				negx = false;
 				StartCoroutine(FlipTheBird());

@@ -32,14 +32,14 @@ public class MagnetAnim : MonoBehaviour{
 			
 			// rotate emitters to have the magnet fields spin towards screen
 			float new_y = 0;
-			Quaternion new_rot = m_goEmitter1.transform.rotation;
+			Vector3 new_rot = m_goEmitter1.transform.eulerAngles;
 			new_rot.y = new_y;
-			m_goEmitter1.transform.rotation = new_rot;
+			m_goEmitter1.transform.eulerAngles = new_rot;
 			
 			float new_y2 = 0;
-			Quaternion new_rot2 = m_goEmitter2.transform.rotation;
+			Vector3 new_rot2 = m_goEmitter2.transform.eulerAngles;
 			new_rot2.y = new_y2;
-			m_goEmitter2.transform.rotation = new_rot2;
+			m_goEmitter2.transform.eulerAngles = new_rot2;
 		}
 	}
 	

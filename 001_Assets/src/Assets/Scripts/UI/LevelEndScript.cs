@@ -414,6 +414,9 @@ public class LevelEndScript : MonoBehaviour
         m_fDonutDial = 0;
         m_fPieDial = 0;
         m_fCakeDial = 0;
+        m_iDonutStored = 0;
+        m_iPieStored = 0;
+        m_iCakeStored = 0;
         m_go_LevelNameContainer.SetActiveRecursively(false);
         m_go_DonutScoreContainer.SetActiveRecursively(false);
         m_go_PieScoreContainer.SetActiveRecursively(false);

@@ -54,7 +54,7 @@ public class LevelControllerScript : MonoBehaviour {
 				if(m_bMagicSpawnsForMagnet) {
 					int corner = -1;
 					int specificCount = -1;
-					m_iMagicSpawnCounter++;
+					if(m_iMagicSpawnCounter >= 20) m_iMagicSpawnCounter = 0;
 					if(m_iMagicSpawnCounter >= 0 && m_iMagicSpawnCounter <= 4) {
 						corner = 1;
 						specificCount = m_iMagicSpawnCounter;
@@ -67,7 +67,8 @@ public class LevelControllerScript : MonoBehaviour {
 					} else if(m_iMagicSpawnCounter >= 15 && m_iMagicSpawnCounter <= 19) {
 						corner = 4;
 						specificCount = m_iMagicSpawnCounter - 15;
-					} else if(m_iMagicSpawnCounter >= 20) m_iMagicSpawnCounter = 0;
+					}
+					m_iMagicSpawnCounter++;
 					if(corner == 1) {
 						xPos = -6.5f;
 						zPos = -10 + specificCount * 4;
