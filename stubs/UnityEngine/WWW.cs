@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -17,9 +18,10 @@ namespace UnityEngine
         public Hashtable headers { get { return new Hashtable { { "Content-Type", "application/x-www-form-urlencoded" } }; } }
     }
 
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
         readonly Task<string> m_Task;
         string m_Error;
 
@@ -34,13 +36,13 @@ namespace UnityEngine
             try
             {
                 HttpResponseMessage response;
-                if (postData == null) response = await s_Client.GetAsync(url);
+                if (postData == null) response = await s_Client.GetAsync(url, m_Cancel.Token);
                 else
                 {
                     ByteArrayContent content = new ByteArrayContent(postData);
                     if (headers != null && headers.ContainsKey("Content-Type"))
                         content.Headers.TryAddWithoutValidation("Content-Type", (string)headers["Content-Type"]);
-                    response = await s_Client.PostAsync(url, content);
+                    response = await s_Client.PostAsync(url, content, m_Cancel.Token);
                 }
                 string body = await response.Content.ReadAsStringAsync();
                 if (!response.IsSuccessStatusCode) m_Error = (int)response.StatusCode + " " + response.ReasonPhrase;
@@ -56,5 +58,7 @@ namespace UnityEngine
         public bool isDone { get { m_Task.Wait(); return true; } }
         public string error { get { m_Task.Wait(); return m_Error; } }
         public string text { get { return m_Task.Result; } }
+        // aborts the request if it is still running
+        public void Dispose() { m_Cancel.Cancel(); }
     }
 }

@@ -797,6 +797,7 @@ public class EndGamesAPI : MonoBehaviour
 
             if (wwwReq.error == null && !fail) { break; }
             if (tries + 1 >= m_WebTries) { break; }
+            wwwReq.Dispose();
             if (request.PostData != null) {
                 WWWForm retryForm = GetPostForm(request.PostData);
                 wwwReq = new WWW(url, retryForm.data, retryForm.headers);
