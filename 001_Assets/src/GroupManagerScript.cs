@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using UnityScript.Lang;
 
 [Serializable]
 public class GroupManagerScript : MonoBehaviour
@@ -183,7 +182,7 @@ public class GroupManagerScript : MonoBehaviour
 		GameObject[] pathObjArray = activePathedObjectList.ToArray();
 		int index = 0;
 		index = 0;
-		for (; index < Extensions.get_length(pathObjArray); index++)
+		for (; index < pathObjArray.Length; index++)
 		{
 			if (activePathedObjectList[index] == inObj)
 			{
@@ -308,7 +307,7 @@ public class GroupManagerScript : MonoBehaviour
 		m_StartGamePreviousTime = 0;
 		GroupControllerScript groupScpt = (GroupControllerScript)m_gos_GroupTypes[m_iActiveGroup].GetComponent("GroupControllerScript");
 		groupScpt.ActivateGroup(_mySpriteManager, m_fFallSpeed);
-		for (int iLoop = m_iActiveGroup + 1; iLoop < Extensions.get_length(m_gos_GroupTypes); iLoop++)
+		for (int iLoop = m_iActiveGroup + 1; iLoop < m_gos_GroupTypes.Length; iLoop++)
 		{
 			m_gos_GroupTypes[iLoop].SetActiveRecursively(false);
 		}
@@ -343,7 +342,7 @@ public class GroupManagerScript : MonoBehaviour
 		else if (m_bIsWaitingForEventCompleteCallback)
 		{
 			GameObject[] pathObjArray = activePathedObjectList.ToArray();
-			if (Extensions.get_length(pathObjArray) == 0)
+			if (pathObjArray.Length == 0)
 			{
 				InformOfEventComplete();
 			}
@@ -451,7 +450,7 @@ public class GroupManagerScript : MonoBehaviour
 		});
 		MasterSpritePreLoadContainer preLoadScpt = (MasterSpritePreLoadContainer)gameObject.GetComponent("MasterSpritePreLoadContainer");
 		preLoadScpt.ResetAllPreLoadEntities();
-		for (int iLoop = 0; iLoop < Extensions.get_length(m_gos_GroupTypes); iLoop++)
+		for (int iLoop = 0; iLoop < m_gos_GroupTypes.Length; iLoop++)
 		{
 			GroupControllerScript groupController = (GroupControllerScript)m_gos_GroupTypes[iLoop].GetComponent("GroupControllerScript");
 			groupController.ResetForReplay();
@@ -593,7 +592,7 @@ public class GroupManagerScript : MonoBehaviour
 		int modIndex = 0;
 		int runningSum = 0;
 		modIndex = 0;
-		for (; modIndex < Extensions.get_length(m_iPointModifierValues); modIndex++)
+		for (; modIndex < m_iPointModifierValues.Length; modIndex++)
 		{
 			runningSum += m_iPointModifierValues[modIndex];
 			if (m_NumConsecutiveCollections == runningSum)

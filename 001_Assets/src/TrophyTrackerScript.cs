@@ -1,10 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class TrophyTrackerScript : MonoBehaviour
@@ -420,7 +417,7 @@ public class TrophyTrackerScript : MonoBehaviour
                 PlayerPrefs.SetInt("SKA", skyLevelSaved + 1);
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    GameCenterBinding.reportAchievement(RuntimeServices.op_Addition("AllSkyL", skyLevelSaved + 1), 100f);
+                    GameCenterBinding.reportAchievement("AllSkyL" + (skyLevelSaved + 1), 100f);
                 }
                 if (skyLevelSaved == 0)
                 {
@@ -462,7 +459,7 @@ public class TrophyTrackerScript : MonoBehaviour
                 PlayerPrefs.SetInt("CA1A", cave1LevelSaved + 1);
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    GameCenterBinding.reportAchievement(RuntimeServices.op_Addition("AllCave1L", cave1LevelSaved + 1), 100f);
+                    GameCenterBinding.reportAchievement("AllCave1L" + (cave1LevelSaved + 1), 100f);
                 }
                 if (cave1LevelSaved == 0)
                 {
@@ -504,7 +501,7 @@ public class TrophyTrackerScript : MonoBehaviour
                 PlayerPrefs.SetInt("CA2A", cave2LevelSaved + 1);
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    GameCenterBinding.reportAchievement(RuntimeServices.op_Addition("AllCave2L", cave2LevelSaved + 1), 100f);
+                    GameCenterBinding.reportAchievement("AllCave2L" + (cave2LevelSaved + 1), 100f);
                 }
                 if (cave2LevelSaved == 0)
                 {
@@ -546,7 +543,7 @@ public class TrophyTrackerScript : MonoBehaviour
                 PlayerPrefs.SetInt("CA3A", cave3LevelSaved + 1);
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    GameCenterBinding.reportAchievement(RuntimeServices.op_Addition("AllCave3L", cave3LevelSaved + 1), 100f);
+                    GameCenterBinding.reportAchievement("AllCave3L" + (cave3LevelSaved + 1), 100f);
                 }
                 if (cave3LevelSaved == 0)
                 {
@@ -588,7 +585,7 @@ public class TrophyTrackerScript : MonoBehaviour
                 PlayerPrefs.SetInt("CI1A", city1LevelSaved + 1);
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    GameCenterBinding.reportAchievement(RuntimeServices.op_Addition("AllCity1L", city1LevelSaved + 1), 100f);
+                    GameCenterBinding.reportAchievement("AllCity1L" + (city1LevelSaved + 1), 100f);
                 }
                 if (city1LevelSaved == 0)
                 {
@@ -630,7 +627,7 @@ public class TrophyTrackerScript : MonoBehaviour
                 PlayerPrefs.SetInt("CI2A", city2LevelSaved + 1);
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    GameCenterBinding.reportAchievement(RuntimeServices.op_Addition("AllCity2L", city2LevelSaved + 1), 100f);
+                    GameCenterBinding.reportAchievement("AllCity2L" + (city2LevelSaved + 1), 100f);
                 }
                 if (city2LevelSaved == 0)
                 {
@@ -672,7 +669,7 @@ public class TrophyTrackerScript : MonoBehaviour
                 PlayerPrefs.SetInt("CI3A", city3LevelSaved + 1);
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    GameCenterBinding.reportAchievement(RuntimeServices.op_Addition("AllCity3L", city3LevelSaved + 1), 100f);
+                    GameCenterBinding.reportAchievement("AllCity3L" + (city3LevelSaved + 1), 100f);
                 }
                 if (city3LevelSaved == 0)
                 {
@@ -715,7 +712,7 @@ public class TrophyTrackerScript : MonoBehaviour
                 PlayerPrefs.SetInt("H1A", hell1LevelSaved + 1);
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    string achievementName1 = RuntimeServices.op_Addition("AllHell1L", hell1LevelSaved + 1);
+                    string achievementName1 = "AllHell1L" + (hell1LevelSaved + 1);
                     GameCenterBinding.reportAchievement(achievementName1, 100f);
                 }
                 if (hell1LevelSaved == 0)
@@ -760,7 +757,7 @@ public class TrophyTrackerScript : MonoBehaviour
                 PlayerPrefs.SetInt("H2A", hell2LevelSaved + 1);
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    string achievementName3 = RuntimeServices.op_Addition("AllHell2L", hell2LevelSaved + 1);
+                    string achievementName3 = "AllHell2L" + (hell2LevelSaved + 1);
                     GameCenterBinding.reportAchievement(achievementName3, 100f);
                 }
                 if (hell2LevelSaved == 0)

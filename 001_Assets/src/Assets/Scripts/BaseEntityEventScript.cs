@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class BaseEntityEventScript : MonoBehaviour
@@ -166,7 +165,7 @@ public class BaseEntityEventScript : MonoBehaviour
                 iTween.Stop(gameObject);
                 DropperDelay();
                 int dx = m_iCurrentShootTimerIndex + 1;
-                m_iCurrentShootTimerIndex = dx < Extensions.get_length(m_faShooterTimeManager) ? dx : 0;
+                m_iCurrentShootTimerIndex = dx < m_faShooterTimeManager.Length ? dx : 0;
                 StartCoroutine(AttackColorShift(0, false));
                 m_bCanColor = true;
                 m_fPreviousShotTime = 0;
@@ -198,7 +197,7 @@ public class BaseEntityEventScript : MonoBehaviour
                     iTween.Stop(gameObject);
                     ShooterDelay();
                     int dx = m_iCurrentShootTimerIndex + 1;
-                    m_iCurrentShootTimerIndex = dx < Extensions.get_length(m_faShooterTimeManager) ? dx : 0;
+                    m_iCurrentShootTimerIndex = dx < m_faShooterTimeManager.Length ? dx : 0;
                     StartCoroutine(AttackColorShift(1, false));
                     m_bCanColor = true;
                     m_fPreviousShotTime = 0;

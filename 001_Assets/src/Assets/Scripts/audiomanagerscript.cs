@@ -68,7 +68,7 @@ public class AudioManager : MonoBehaviour {
 			delayRand = UnityEngine.Random.Range(2.0f, 5.0f);    yield return new WaitForSeconds(delayRand);
 		if(m_bEnemyRandomSound)
 		{
-			int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxSparO)));
+			int playOnce = UnityEngine.Random.Range((int)(0), sfxSparO.Length);
 			audio.PlayOneShot(sfxSparO[playOnce]);
 			StartCoroutine("BirdRandom");
 		}
@@ -80,7 +80,7 @@ public class AudioManager : MonoBehaviour {
 			delayRand = UnityEngine.Random.Range(2.0f, 5.0f);    yield return new WaitForSeconds(delayRand);
 		if(m_bEnemyRandomSound)
 		{
-			int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxTwirlyBat)));
+			int playOnce = UnityEngine.Random.Range((int)(0), sfxTwirlyBat.Length);
 			audio.PlayOneShot(sfxTwirlyBat[playOnce]);
 			StartCoroutine("BatRandom");
 		}
@@ -92,7 +92,7 @@ public class AudioManager : MonoBehaviour {
 			delayRand = UnityEngine.Random.Range(2.0f, 5.0f);    yield return new WaitForSeconds(delayRand);
 		if(m_bEnemyRandomSound)
 		{
-			int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxBeatAll)));
+			int playOnce = UnityEngine.Random.Range((int)(0), sfxBeatAll.Length);
 			audio.PlayOneShot(sfxBeatAll[playOnce]);
 			StartCoroutine("BeetleRandom");
 		}
@@ -115,7 +115,7 @@ public class AudioManager : MonoBehaviour {
 					}
 					StartCoroutine_Auto(SoundCanStartAgain());
 					m_iTotalEntities += 1;
-					int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxSparO)));
+					int playOnce = UnityEngine.Random.Range((int)(0), sfxSparO.Length);
 					yield return new WaitForSeconds(delayRand);
 					audio.PlayOneShot(sfxSparO[playOnce]);
 					m_bEnemyRandomSound = true;
@@ -130,7 +130,7 @@ public class AudioManager : MonoBehaviour {
 					{
 						StartCoroutine_Auto(SoundCanStartAgain());
 						m_iTotalEntities += 1;
-						int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxTwirlyBat)));
+						int playOnce = UnityEngine.Random.Range((int)(0), sfxTwirlyBat.Length);
 						yield return new WaitForSeconds(delayRand);
 						audio.PlayOneShot(sfxTwirlyBat[playOnce]);
 						m_bEnemyRandomSound = true;
@@ -143,7 +143,7 @@ public class AudioManager : MonoBehaviour {
 					{
 						StartCoroutine_Auto(SoundCanStartAgain());
 						m_iTotalEntities += 1;
-						int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxBeatAll)));
+						int playOnce = UnityEngine.Random.Range((int)(0), sfxBeatAll.Length);
 						yield return new WaitForSeconds(delayRand);
 						audio.PlayOneShot(sfxBeatAll[playOnce]);
 						m_bEnemyRandomSound = true;
@@ -155,7 +155,7 @@ public class AudioManager : MonoBehaviour {
 			{
 				if(audioReady)
 				{
-					int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxNimBoss)));
+					int playOnce = UnityEngine.Random.Range((int)(0), sfxNimBoss.Length);
 					StartCoroutine_Auto(SoundCanStartAgain());
 					audio.volume = 1.0f;
 					audio.pitch = 1.0f;
@@ -168,7 +168,7 @@ public class AudioManager : MonoBehaviour {
 				{
 					if(audioReady)
 					{
-						int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxElphAnt)));
+						int playOnce = UnityEngine.Random.Range((int)(0), sfxElphAnt.Length);
 						StartCoroutine_Auto(SoundCanStartAgain());
 						audio.volume = 1.0f;
 						audio.pitch = 1.0f;
@@ -193,7 +193,7 @@ public class AudioManager : MonoBehaviour {
 						{
 							if(audioReady)
 							{
-								int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxMudman)));
+								int playOnce = UnityEngine.Random.Range((int)(0), sfxMudman.Length);
 								StartCoroutine_Auto(SoundCanStartAgain());
 								audio.volume = 1.0f;
 								audio.pitch = 1.0f;
@@ -206,7 +206,7 @@ public class AudioManager : MonoBehaviour {
 							{
 								if(audioReady)
 								{
-									int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxMudmanJump)));
+									int playOnce = UnityEngine.Random.Range((int)(0), sfxMudmanJump.Length);
 									StartCoroutine_Auto(SoundCanStartAgain());
 									audio.volume = 1.0f;
 									audio.pitch = 1.0f;
@@ -219,7 +219,7 @@ public class AudioManager : MonoBehaviour {
 								{
 									if(audioReady)
 									{
-										int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxWater)));
+										int playOnce = UnityEngine.Random.Range((int)(0), sfxWater.Length);
 										StartCoroutine_Auto(SoundCanStartAgain());
 										audio.volume = 1.0f;
 										audio.pitch = 1.0f;
@@ -244,7 +244,7 @@ public class AudioManager : MonoBehaviour {
 										{
 											if(audioReady)
 											{
-												int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxMagnetMove)));
+												int playOnce = UnityEngine.Random.Range((int)(0), sfxMagnetMove.Length);
 												StartCoroutine_Auto(SoundCanStartAgain());
 												audio.volume = 1.0f;
 												audio.pitch = 1.0f;
@@ -257,7 +257,7 @@ public class AudioManager : MonoBehaviour {
 											{
 												if(audioReady)
 												{
-													int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxStalactite)));
+													int playOnce = UnityEngine.Random.Range((int)(0), sfxStalactite.Length);
 													StartCoroutine_Auto(SoundCanStartAgain());
 													audio.volume = 1.0f;
 													audio.pitch = 1.0f;
@@ -270,7 +270,7 @@ public class AudioManager : MonoBehaviour {
 												{
 													if(audioReady)
 													{
-														int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxStalactiteFall)));
+														int playOnce = UnityEngine.Random.Range((int)(0), sfxStalactiteFall.Length);
 														StartCoroutine_Auto(SoundCanStartAgain());
 														audio.volume = 1.0f;
 														audio.pitch = 1.0f;
@@ -283,7 +283,7 @@ public class AudioManager : MonoBehaviour {
 													{
 														if(audioReady)
 														{
-															int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxChomper)));
+															int playOnce = UnityEngine.Random.Range((int)(0), sfxChomper.Length);
 															StartCoroutine_Auto(SoundCanStartAgain());
 															audio.volume = 1.0f;
 															audio.pitch = 1.0f;
@@ -296,7 +296,7 @@ public class AudioManager : MonoBehaviour {
 														{
 															if(audioReady)
 															{
-																int playOnce = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxChomperChomp)));
+																int playOnce = UnityEngine.Random.Range((int)(0), sfxChomperChomp.Length);
 																StartCoroutine_Auto(SoundCanStartAgain());
 																audio.volume = 1.0f;
 																audio.pitch = 1.0f;
@@ -408,7 +408,7 @@ public class AudioManager : MonoBehaviour {
 			return;
 		}
 		audio.volume = 1.0f;
-		int swoosh = UnityEngine.Random.Range((int)(0), UnityScript.Lang.Extensions.get_length((System.Array)(sfxSwoosh)));
+		int swoosh = UnityEngine.Random.Range((int)(0), sfxSwoosh.Length);
 		audio.PlayOneShot(sfxSwoosh[swoosh]);
 	}
 
