@@ -234,7 +234,7 @@ public class GroupManagerScript : MonoBehaviour
 		bool checker = true;
 		if (PauseButton)
 		{
-			iTween.MoveTo(PauseButton, new Hashtable(4) {
+			iTween.MoveTo(PauseButton, new Hashtable {
 				{"y", 0.06f},
 				{"time", 1},
 				{"easetype", "easeOutQuad"}
@@ -290,7 +290,7 @@ public class GroupManagerScript : MonoBehaviour
 			groupBefore.UpdateFallSpeed(m_fFallSpeed);
 		}
 		GroupControllerScript currGroup = (GroupControllerScript)m_gos_GroupTypes[m_iActiveGroup].GetComponent("GroupControllerScript");
-		GroupControllerScript groupAfter = default(GroupControllerScript);
+		GroupControllerScript groupAfter = null;
 		if (m_iActiveGroup < 9)
 		{
 			groupAfter = (GroupControllerScript)m_gos_GroupTypes[m_iActiveGroup + 1].GetComponent("GroupControllerScript");
@@ -328,7 +328,7 @@ public class GroupManagerScript : MonoBehaviour
 				Vector3 stinkyPos = Stinky.transform.position;
 				stinkyPos.y = stinkyHeight;
 				Stinky.transform.position = stinkyPos;
-				iTween.MoveTo(Stinky, new Hashtable(7) {
+				iTween.MoveTo(Stinky, new Hashtable {
 					{"x", 0.5f},
 					{"z", 0},
 					{"time", 0.75f},
@@ -394,10 +394,10 @@ public class GroupManagerScript : MonoBehaviour
 	public virtual IEnumerator runScreenage()
 	{
 		LvlEndScpt.StartCoroutine_Auto(LvlEndScpt.StartScreenage(m_iActiveGroup));
-		yield return new WaitForSeconds((float)3);
+		yield return new WaitForSeconds(3);
 		MusicScpt.ItsTimeToEndTheMusic(m_iActiveGroup);
 		AudioScpt.StopTheMusic(0);
-		iTween.MoveTo(m_gos_GroupTypes[m_iActiveGroup], new Hashtable(4) {{"z", 51.62f}, {"time", 11f}, {"onComplete", "TransitionTweenComplete"}, {"easetype", "linear"}});
+		iTween.MoveTo(m_gos_GroupTypes[m_iActiveGroup], new Hashtable {{"z", 51.62f}, {"time", 11f}, {"onComplete", "TransitionTweenComplete"}, {"easetype", "linear"}});
 		activePathedObjectList.Clear();
 	}
 
@@ -444,7 +444,7 @@ public class GroupManagerScript : MonoBehaviour
 
 	public virtual void ResetAllGameComponents()
 	{
-		iTween.MoveTo(GameOverUIController, new Hashtable(2) {
+		iTween.MoveTo(GameOverUIController, new Hashtable {
 			{"y", 1.6f},
 			{"delay", 0.5f}
 		});
@@ -501,9 +501,9 @@ public class GroupManagerScript : MonoBehaviour
 
 	public virtual void GameOver1()
 	{
-		iTween.MoveTo(Stinky, new Hashtable(7) {
+		iTween.MoveTo(Stinky, new Hashtable {
 			{"x", 0.5f},
-			{"z", (float)0},
+			{"z", 0f},
 			{"time", 0.15f},
 			{"easetype", "linear"},
 			{"oncompletetarget", gameObject},
@@ -513,7 +513,7 @@ public class GroupManagerScript : MonoBehaviour
 
 	public virtual void GameOver2()
 	{
-		iTween.MoveTo(Stinky, new Hashtable(7) {
+		iTween.MoveTo(Stinky, new Hashtable {
 			{"z", - 11f},
 			{"time", 1f},
 			{"easetype", "easeInBack"},
@@ -525,14 +525,14 @@ public class GroupManagerScript : MonoBehaviour
 	public virtual void GameOver3()
 	{
 		GameOverUIController.SetActiveRecursively(true);
-		iTween.MoveTo(PauseButton, new Hashtable(6) {
+		iTween.MoveTo(PauseButton, new Hashtable {
 			{"y", - 0.05f},
 			{"time", 0.15f},
 			{"easetype", "easeOutQuad"},
 			{"oncompletetarget", gameObject},
 			{"onComplete", "KillPause"}
 		});
-		iTween.MoveTo(GameOverUIController, new Hashtable(2) {
+		iTween.MoveTo(GameOverUIController, new Hashtable {
 			{"y", 0},
 			{"delay", 1}
 		});
@@ -561,7 +561,7 @@ public class GroupManagerScript : MonoBehaviour
 			highScore = finalScore;
 			if (Application.platform == RuntimePlatform.IPhonePlayer)
 			{
-				GameCenterBinding.reportScore((long)highScore, "Down_The_HatchHighScoreBoard");
+				GameCenterBinding.reportScore(highScore, "Down_The_HatchHighScoreBoard");
 			}
 			gameoverUIScpt.StartCoroutine_Auto(gameoverUIScpt.DisplayBeatPreviousScore("New High Score!"));
 		}
@@ -627,7 +627,7 @@ public class GroupManagerScript : MonoBehaviour
 		if (m_bGameIsPaused == paused)
 		{
 			m_fPrevTimeScale = Time.timeScale;
-			Time.timeScale = (float)0;
+			Time.timeScale = 0;
 		}
 		else
 		{

@@ -48,12 +48,12 @@ public class StartGameCountdownScript : MonoBehaviour {
     {
         m_bAudioEnabled = (PlayerPrefs.GetInt("SoundEnabled", 0) != 0);
 
-        MusicScpt = (InGameMusicManager)m_go_MusicManager.GetComponent<InGameMusicManager>();
+        MusicScpt = m_go_MusicManager.GetComponent<InGameMusicManager>();
 
-        AudioScpt = (AudioManager)AudManager.GetComponent<AudioManager>();
+        AudioScpt = AudManager.GetComponent<AudioManager>();
 
-        SilScript = (SilhouetteStartScript)SilhouettePlane.GetComponent<SilhouetteStartScript>();
-        CalScript = (CalibrationMasterScript)CalibrationManager.GetComponent<CalibrationMasterScript>();
+        SilScript = SilhouettePlane.GetComponent<SilhouetteStartScript>();
+        CalScript = CalibrationManager.GetComponent<CalibrationMasterScript>();
 
         BackgroundPlane.active = true;
         iTween.FadeTo(BackgroundPlane, new Hashtable { { "alpha", 1 }, { "delay", 0 }, { "time", 0 }});
@@ -243,7 +243,7 @@ public class StartGameCountdownScript : MonoBehaviour {
         pos.y = pos_y;
         this.gameObject.transform.position = pos;
 		
-        GroupManagerScript GroupScript = (GroupManagerScript) MainGameCtrlr.GetComponent<GroupManagerScript>();
+        GroupManagerScript GroupScript = MainGameCtrlr.GetComponent<GroupManagerScript>();
         GroupScript.GameStartCountdownComplete();
         
         StartCoroutine(LastGO());

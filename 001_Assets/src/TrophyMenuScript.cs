@@ -152,10 +152,10 @@ public class TrophyMenuScript : MonoBehaviour
 		color1 = Color.black;
 		color2 = new Color(0.43f, 0.23f, 0.09f, 1f);
 		color3 = new Color(0.35f, 0.35f, 0.35f, 1f);
-		color4 = new Color(0.98f, 0.64f, (float)(0), 1f);
+		color4 = new Color(0.98f, 0.64f, 0f, 1f);
 		color5 = new Color(0.7f, 0.7f, 0.7f, 1f);
-		colorBacking1 = new Color(0.14f, 0.14f, 0.21f, (float)(0));
-		colorBacking2 = new Color((float)(0), (float)(0), (float)(0), (float)(0));
+		colorBacking1 = new Color(0.14f, 0.14f, 0.21f, 0f);
+		colorBacking2 = new Color(0f, 0f, 0f, 0f);
 		collectsToGo = 1;
 		perfectSky1a = "Get all the food\nonce in the Scary Skies\nfor this Bronze Trophy!";
 		perfectSky1b = "Get all the food\nagain in the Scary Skies\nto upgrade this Trophy!";
@@ -282,12 +282,12 @@ public class TrophyMenuScript : MonoBehaviour
 		StartCoroutine(StartTrophyPulse());
 		m_go_LoadScreen.SetActiveRecursively(true);
 		iTween.FadeTo(m_go_LoadScreen, new Hashtable(){{"alpha", 0}, {"time", 1f}});
-		iTween.MoveTo(m_go_TrophyMovers[0], new Hashtable(){{"y", (float)(0)}, {"delay", 1}, {"time", 1}});
-		iTween.MoveTo(m_go_TrophyMovers[1], new Hashtable(){{"y", (float)(0)}, {"delay", 1.2f}, {"time", 1}});
-		iTween.MoveTo(m_go_TrophyMovers[2], new Hashtable(){{"y", (float)(0)}, {"delay", 1.4f}, {"time", 1}});
-		iTween.MoveTo(m_go_TrophyMovers[3], new Hashtable(){{"y", (float)(0)}, {"delay", 1.6f}, {"time", 1}});
-		iTween.MoveTo(m_go_TrophyMovers[4], new Hashtable(){{"y", (float)(0)}, {"delay", 1.8f}, {"time", 1}, {"onComplete", "DeactivateBlackdrop"}, {"onCompleteTarget", gameObject}});
-		iTween.MoveTo(m_go_TitleMover, new Hashtable(){{"y", (float)(0)}, {"delay", 2}, {"time", 1}});
+		iTween.MoveTo(m_go_TrophyMovers[0], new Hashtable(){{"y", 0f}, {"delay", 1}, {"time", 1}});
+		iTween.MoveTo(m_go_TrophyMovers[1], new Hashtable(){{"y", 0f}, {"delay", 1.2f}, {"time", 1}});
+		iTween.MoveTo(m_go_TrophyMovers[2], new Hashtable(){{"y", 0f}, {"delay", 1.4f}, {"time", 1}});
+		iTween.MoveTo(m_go_TrophyMovers[3], new Hashtable(){{"y", 0f}, {"delay", 1.6f}, {"time", 1}});
+		iTween.MoveTo(m_go_TrophyMovers[4], new Hashtable(){{"y", 0f}, {"delay", 1.8f}, {"time", 1}, {"onComplete", "DeactivateBlackdrop"}, {"onCompleteTarget", gameObject}});
+		iTween.MoveTo(m_go_TitleMover, new Hashtable(){{"y", 0f}, {"delay", 2}, {"time", 1}});
 		iTween.MoveTo(m_go_TrophyMainMenu, new Hashtable(){{"y", 0.883f}, {"delay", 2.2f}, {"time", 1}});
 		tScpt = (TrophyTrackerScript)gameObject.GetComponent("TrophyTrackerScript");
 		int iHighScore = PlayerPrefs.GetInt("HighScore");
@@ -415,33 +415,33 @@ public class TrophyMenuScript : MonoBehaviour
 				m_bIsSelectionActive = true;
 				iTween.Stop(m_go_Trophies[i]);
 				if (i <= 5)
-					m_go_Trophies[i].transform.localScale = new Vector3(0.2f, 0.135f, (float)(1));
+					m_go_Trophies[i].transform.localScale = new Vector3(0.2f, 0.135f, 1f);
 				else
 					if (i > 5 && i < 8)
-						m_go_Trophies[i].transform.localScale = new Vector3(0.2f, 0.13f, (float)(1));
+						m_go_Trophies[i].transform.localScale = new Vector3(0.2f, 0.13f, 1f);
 					else
 						if (i == 8)
-							m_go_Trophies[i].transform.localScale = new Vector3(0.25f, 0.135f, (float)(1));
+							m_go_Trophies[i].transform.localScale = new Vector3(0.25f, 0.135f, 1f);
 						else
 							if (i == 9)
-								m_go_Trophies[i].transform.localScale = new Vector3(0.14f, 0.12f, (float)(1));
+								m_go_Trophies[i].transform.localScale = new Vector3(0.14f, 0.12f, 1f);
 							else
 								if (i > 9 && i < 12)
-									m_go_Trophies[i].transform.localScale = new Vector3(0.17f, 0.12f, (float)(1));
+									m_go_Trophies[i].transform.localScale = new Vector3(0.17f, 0.12f, 1f);
 								else
 									if (i == 12)
-										m_go_Trophies[i].transform.localScale = new Vector3(0.19f, 0.14f, (float)(1));
+										m_go_Trophies[i].transform.localScale = new Vector3(0.19f, 0.14f, 1f);
 									else
 										if (i == 13)
-											m_go_Trophies[i].transform.localScale = new Vector3(0.178f, 0.12f, (float)(1));
+											m_go_Trophies[i].transform.localScale = new Vector3(0.178f, 0.12f, 1f);
 										else
 											if (i == 14)
-												m_go_Trophies[i].transform.localScale = new Vector3(0.14f, 0.13f, (float)(1));
+												m_go_Trophies[i].transform.localScale = new Vector3(0.14f, 0.13f, 1f);
 											else
 												if (i == 15)
-													m_go_Trophies[i].transform.localScale = new Vector3(0.17f, 0.135f, (float)(1));
+													m_go_Trophies[i].transform.localScale = new Vector3(0.17f, 0.135f, 1f);
 												else
-													m_go_Trophies[i].transform.localScale = new Vector3(0.43f, 0.29f, (float)(1));
+													m_go_Trophies[i].transform.localScale = new Vector3(0.43f, 0.29f, 1f);
 				m_go_BlackBack.SetActiveRecursively(true);
 				m_go_BlackBack.guiTexture.color = colorBacking1;
 				iTween.FadeTo(m_go_BlackBack, new Hashtable(){{"alpha", 0.25f}, {"time", 0.2f}});
@@ -486,7 +486,7 @@ public class TrophyMenuScript : MonoBehaviour
 		iTween.MoveTo(CurrentTrophySelect, new Hashtable(){{"x", TrophPos.x}, {"y", TrophPos.y}, {"z", TrophPos.z}, {"time", 0.5f}});
 		iTween.ScaleTo(CurrentTrophySelect, new Hashtable(){{"x", TrophScale.x}, {"y", TrophScale.y}, {"z", TrophScale.z}, {"time", 0.5f}});
 		iTween.Stop(m_go_TrophyShine);
-		iTween.ScaleTo(m_go_TrophyShine, new Hashtable(){{"x", (float)(0)}, {"y", (float)(0)}, {"z", 0}, {"time", 0.1f}});
+		iTween.ScaleTo(m_go_TrophyShine, new Hashtable(){{"x", 0f}, {"y", 0f}, {"z", 0}, {"time", 0.1f}});
 		iTween.MoveTo(m_go_TrophyTextHelper, new Hashtable(){{"y", -0.5f}, {"time", 0.25f}, {"easetype", "easeInOutQuad"}});
 	}
 

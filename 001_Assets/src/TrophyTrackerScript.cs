@@ -357,7 +357,7 @@ public class TrophyTrackerScript : MonoBehaviour
             return;
         }
         this.AudManager = GameObject.Find("AudioManager");
-        if ((bool)this.AudManager)
+        if (this.AudManager)
         {
             this.AudioScpt = (AudioManager)this.AudManager.GetComponent("AudioManager");
         }
@@ -1303,9 +1303,9 @@ public class TrophyTrackerScript : MonoBehaviour
 
     public virtual IEnumerator RunGUI()
     {
-        (((Component)this.m_go_TrophyGUIText).gameObject as GameObject).active = true;
-        (((Component)this.m_go_TrophyGUITexture).gameObject as GameObject).active = true;
-        iTween.Stop(((Component)this).gameObject as GameObject);
+        this.m_go_TrophyGUIText.gameObject.active = true;
+        this.m_go_TrophyGUITexture.gameObject.active = true;
+        iTween.Stop(this.gameObject);
         Vector3 position = this.gameObject.transform.position;
         position.y = -3.5f;
         this.gameObject.transform.position = position;
@@ -1336,8 +1336,8 @@ public class TrophyTrackerScript : MonoBehaviour
 
     public virtual void TurnErOff()
     {
-        (((Component)this.m_go_TrophyGUIText).gameObject as GameObject).active = false;
-        (((Component)this.m_go_TrophyGUITexture).gameObject as GameObject).active = false;
+        this.m_go_TrophyGUIText.gameObject.active = false;
+        this.m_go_TrophyGUITexture.gameObject.active = false;
     }
 
     public virtual void ResetTotalCollectibles()

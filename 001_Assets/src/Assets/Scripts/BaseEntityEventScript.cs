@@ -395,7 +395,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", randt);
         hash.Add("onComplete", "StartTracking");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, (Hashtable) hash);
+        iTween.MoveBy(gameObj, hash);
     }
     
     public virtual void GoUp()
@@ -407,7 +407,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", randt);
         hash.Add("onComplete", "StartTracking");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, (Hashtable) hash);
+        iTween.MoveBy(gameObj, hash);
     }
     
     public virtual void MudmanStop()
@@ -420,7 +420,7 @@ public class BaseEntityEventScript : MonoBehaviour
             hash.Add("time", 0.5f);
             hash.Add("onComplete", "StartTracking");
             hash.Add("easetype", "easeInQuad");
-            iTween.MoveBy(gameObj, (Hashtable) hash);
+            iTween.MoveBy(gameObj, hash);
         }
         else
         {
@@ -430,7 +430,7 @@ public class BaseEntityEventScript : MonoBehaviour
             hash.Add("z", 3);
             hash.Add("time", 0.01f);
             hash.Add("onComplete", "MudManAttack");
-            iTween.PunchScale(gameObj, (Hashtable) hash);
+            iTween.PunchScale(gameObj, hash);
         }
     }
     
@@ -461,7 +461,7 @@ public class BaseEntityEventScript : MonoBehaviour
                 hash.Add("time", 2f);
                 hash.Add("onComplete", "StartTracking");
                 hash.Add("easetype", "easeOutQuad");
-                iTween.MoveTo(gameObj, (Hashtable) hash);
+                iTween.MoveTo(gameObj, hash);
                 m_bMudManOnLeft = false;
             }
             else
@@ -472,7 +472,7 @@ public class BaseEntityEventScript : MonoBehaviour
                 hash.Add("time", 2f);
                 hash.Add("onComplete", "StartTracking");
                 hash.Add("easetype", "easeOutQuad");
-                iTween.MoveTo(gameObj, (Hashtable) hash);
+                iTween.MoveTo(gameObj, hash);
                 m_bMudManOnLeft = true;
             }
         }
@@ -486,7 +486,7 @@ public class BaseEntityEventScript : MonoBehaviour
                 hash.Add("time", 2f);
                 hash.Add("onComplete", "StartTracking");
                 hash.Add("easetype", "easeOutQuad");
-                iTween.MoveTo(gameObj, (Hashtable) hash);
+                iTween.MoveTo(gameObj, hash);
                 m_bMudManOnLeft = false;
             }
             else
@@ -497,7 +497,7 @@ public class BaseEntityEventScript : MonoBehaviour
                 hash.Add("time", 2f);
                 hash.Add("onComplete", "StartTracking");
                 hash.Add("easetype", "easeOutQuad");
-                iTween.MoveTo(gameObj, (Hashtable) hash);
+                iTween.MoveTo(gameObj, hash);
                 m_bMudManOnLeft = true;
             }
         }
@@ -518,7 +518,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", 1);
         hash.Add("easetype", "easeInOutQuad");
         hash.Add("oncomplete", "die");
-        iTween.MoveTo(gameObj, (Hashtable) hash);
+        iTween.MoveTo(gameObj, hash);
     }
     
     public virtual void MudManAttack()
@@ -619,7 +619,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", m_fEntitySpeed);
         hash.Add("easetype", "linear");
         hash.Add("oncomplete", "complete");
-        iTween.MoveTo(gameObj, (Hashtable) hash);
+        iTween.MoveTo(gameObj, hash);
         if (this.gameObject.name == "E_SparO_1_Selrelia(Clone)" || this.gameObject.name == "E_TwirlyBat_1_Selrelia(Clone)" || this.gameObject.name == "E_BeatAll_1_Selrelia(Clone)")
         {
             partLeader = (GameObject) UnityEngine.Object.Instantiate(Resources.Load("PathLeaderNode"));
@@ -631,13 +631,13 @@ public class BaseEntityEventScript : MonoBehaviour
             hash2.Add("easetype", "EaseOutQuad");
             hash2.Add("onCompleteTarget", this.gameObject);
             hash2.Add("oncomplete", "particleFollowerDone");
-            iTween.MoveTo(gameObj2, (Hashtable) hash2);
+            iTween.MoveTo(gameObj2, hash2);
         }
     }
     
     public virtual void particleFollowerDone()
     {
-        if ((bool)partLeader)
+        if (partLeader)
         {
             UnityEngine.Object.Destroy(partLeader);
         }
@@ -695,7 +695,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", 3.0f);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "easeInOutQuad");
-        iTween.MoveBy(gameObj, (Hashtable) hash);
+        iTween.MoveBy(gameObj, hash);
     }
     
     public virtual void GoRight()
@@ -706,7 +706,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", 0.2f);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, (Hashtable) hash);
+        iTween.MoveBy(gameObj, hash);
     }
     
     public virtual void GoLeft()
@@ -717,7 +717,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", 0.2f);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, (Hashtable) hash);
+        iTween.MoveBy(gameObj, hash);
     }
     
     public virtual void MoveStop()
@@ -729,7 +729,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", randt);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, (Hashtable) hash);
+        iTween.MoveBy(gameObj, hash);
     }
     
     public virtual void ShooterDelay()
@@ -741,7 +741,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", 0.45f);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, (Hashtable) hash);
+        iTween.MoveBy(gameObj, hash);
     }
     
     public virtual void DropperDelay()
@@ -753,7 +753,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", 0.25f);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, (Hashtable) hash);
+        iTween.MoveBy(gameObj, hash);
     }
     
     public virtual void ShooterMover()
@@ -796,7 +796,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", 1.0f);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "easeInOutQuad");
-        iTween.MoveBy(gameObj, (Hashtable) hash);
+        iTween.MoveBy(gameObj, hash);
     }
     
     public virtual void ShootToggle()
@@ -816,7 +816,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", 1.5f);
         hash.Add("easetype", "linear");
         hash.Add("oncomplete", "die");
-        iTween.MoveTo(gameObj, (Hashtable) hash);
+        iTween.MoveTo(gameObj, hash);
     }
     
     public virtual void ShooterGoDown()
@@ -830,7 +830,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", 1.5f);
         hash.Add("easetype", "linear");
         hash.Add("oncomplete", "die");
-        iTween.MoveTo(gameObj, (Hashtable) hash);
+        iTween.MoveTo(gameObj, hash);
     }
     
     public virtual void RawksDrop(float travelTime)
@@ -842,7 +842,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("delay", 0.25f);
         hash.Add("onComplete", "die");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, (Hashtable) hash);
+        iTween.MoveBy(gameObj, hash);
     }
     
     public virtual void TrackingEventComplete()
@@ -861,7 +861,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", 3);
         hash.Add("easetype", "easeInOutQuad");
         hash.Add("oncomplete", "die");
-        iTween.MoveTo(gameObj, (Hashtable) hash);
+        iTween.MoveTo(gameObj, hash);
     }
     
     public virtual void TravelToStinkyCoordsEventMover()
@@ -876,7 +876,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", m_fTrackingTravelTime);
         hash.Add("onComplete", "TravelToStinkyCoordsEventMover");
         hash.Add("easetype", "easeInOutQuad");
-        iTween.MoveTo(gameObj, (Hashtable) hash);
+        iTween.MoveTo(gameObj, hash);
     }
     
     public virtual void TrackingPlayerStart()
@@ -892,7 +892,7 @@ public class BaseEntityEventScript : MonoBehaviour
         hash.Add("time", bb);
         hash.Add("onComplete", "TravelToStinkyCoordsEventMover");
         hash.Add("easetype", "easeInOutQuad");
-        iTween.MoveTo(gameObj, (Hashtable) hash);
+        iTween.MoveTo(gameObj, hash);
     }
     
     public virtual void SetTrackingPlayer(float eventDuration, float travelTime)
@@ -915,7 +915,7 @@ public class BaseEntityEventScript : MonoBehaviour
             hash.Add("time", travelTime);
             hash.Add("onComplete", "die");
             hash.Add("easetype", "linear");
-            iTween.MoveBy(gameObj, (Hashtable) hash);
+            iTween.MoveBy(gameObj, hash);
         }
         else
         {
@@ -928,7 +928,7 @@ public class BaseEntityEventScript : MonoBehaviour
                 hash.Add("time", travelTime);
                 hash.Add("onComplete", "die");
                 hash.Add("easetype", "linear");
-                iTween.MoveBy(gameObj, (Hashtable) hash);
+                iTween.MoveBy(gameObj, hash);
             }
             else
             {
@@ -941,7 +941,7 @@ public class BaseEntityEventScript : MonoBehaviour
                     hash.Add("time", travelTime);
                     hash.Add("onComplete", "die");
                     hash.Add("easetype", "linear");
-                    iTween.MoveBy(gameObj, (Hashtable) hash);
+                    iTween.MoveBy(gameObj, hash);
                 }
                 else
                 {
@@ -954,7 +954,7 @@ public class BaseEntityEventScript : MonoBehaviour
                         hash.Add("time", travelTime);
                         hash.Add("onComplete", "die");
                         hash.Add("easetype", "linear");
-                        iTween.MoveBy(gameObj, (Hashtable) hash);
+                        iTween.MoveBy(gameObj, hash);
                     }
                     else
                     {
@@ -967,7 +967,7 @@ public class BaseEntityEventScript : MonoBehaviour
                             hash.Add("time", travelTime);
                             hash.Add("onComplete", "die");
                             hash.Add("easetype", "linear");
-                            iTween.MoveBy(gameObj, (Hashtable) hash);
+                            iTween.MoveBy(gameObj, hash);
                         }
                     }
                 }

@@ -48,7 +48,7 @@ public class FartControllerScript : MonoBehaviour
                     scaleArgs.Add("x", 0);
                     scaleArgs.Add("y", 0);
                     scaleArgs.Add("time", 0.5f);
-                    iTween.ScaleTo(tapText, (Hashtable)scaleArgs);
+                    iTween.ScaleTo(tapText, scaleArgs);
                 }
                 else
                 {
@@ -61,7 +61,7 @@ public class FartControllerScript : MonoBehaviour
                         scaleArgs.Add("x", 0);
                         scaleArgs.Add("y", 0);
                         scaleArgs.Add("time", 0.5f);
-                        iTween.ScaleTo(tapText, (Hashtable)scaleArgs);
+                        iTween.ScaleTo(tapText, scaleArgs);
                     }
                     else
                     {
@@ -127,7 +127,7 @@ public class FartControllerScript : MonoBehaviour
                         shakeArgs.Add("x", 0.01f);
                         shakeArgs.Add("y", 0.01f);
                         shakeArgs.Add("time", 0.3f);
-                        iTween.ShakePosition(m_go_FartBarArray[m_iStinkyGroundPoundLevel], (Hashtable)shakeArgs);
+                        iTween.ShakePosition(m_go_FartBarArray[m_iStinkyGroundPoundLevel], shakeArgs);
                         if (m_iStinkyFart == m_iNumCollectionRequiredToDing)
                         {
                             m_bShouldAdvance = true;

@@ -13,6 +13,6 @@ public class FartTextManager : MonoBehaviour
         scaleArgs.Add("y", 0);
         scaleArgs.Add("delay", 0.25f);
         scaleArgs.Add("time", 0.5f);
-        iTween.ScaleTo(gameObject, (Hashtable)scaleArgs);
+        iTween.ScaleTo(gameObject, scaleArgs);
     }
 }

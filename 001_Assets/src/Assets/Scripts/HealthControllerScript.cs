@@ -51,7 +51,7 @@ public class HealthControllerScript : MonoBehaviour
         punchArgs.Add("amount", new Vector3(0.15f, 0.12f, 0));
         punchArgs.Add("time", 1);
         punchArgs.Add("onComplete", "ScaleDown");
-        iTween.PunchScale(m_go_Heart, (Hashtable)punchArgs);
+        iTween.PunchScale(m_go_Heart, punchArgs);
     }
     public virtual void changeHealthWidth(float newValue)
     {

@@ -43,7 +43,7 @@ public class AudioManager : MonoBehaviour {
 	public bool audioReady = true;
 	public virtual void  Start ()
 	{
-		m_bAudioEnabled = !(PlayerPrefs.GetInt("SoundEnabled",(int)(0))== 0);
+		m_bAudioEnabled = !(PlayerPrefs.GetInt("SoundEnabled",0)== 0);
 		GroupManagerScript groupManagerScript = (GroupManagerScript)(m_gameManager.GetComponent("GroupManagerScript"));
 		groupManagerScript.SetAudioEnabled(m_bAudioEnabled);
 	}
@@ -68,7 +68,7 @@ public class AudioManager : MonoBehaviour {
 			delayRand = UnityEngine.Random.Range(2.0f, 5.0f);    yield return new WaitForSeconds(delayRand);
 		if(m_bEnemyRandomSound)
 		{
-			int playOnce = UnityEngine.Random.Range((int)(0), sfxSparO.Length);
+			int playOnce = UnityEngine.Random.Range(0, sfxSparO.Length);
 			audio.PlayOneShot(sfxSparO[playOnce]);
 			StartCoroutine("BirdRandom");
 		}
@@ -80,7 +80,7 @@ public class AudioManager : MonoBehaviour {
 			delayRand = UnityEngine.Random.Range(2.0f, 5.0f);    yield return new WaitForSeconds(delayRand);
 		if(m_bEnemyRandomSound)
 		{
-			int playOnce = UnityEngine.Random.Range((int)(0), sfxTwirlyBat.Length);
+			int playOnce = UnityEngine.Random.Range(0, sfxTwirlyBat.Length);
 			audio.PlayOneShot(sfxTwirlyBat[playOnce]);
 			StartCoroutine("BatRandom");
 		}
@@ -92,7 +92,7 @@ public class AudioManager : MonoBehaviour {
 			delayRand = UnityEngine.Random.Range(2.0f, 5.0f);    yield return new WaitForSeconds(delayRand);
 		if(m_bEnemyRandomSound)
 		{
-			int playOnce = UnityEngine.Random.Range((int)(0), sfxBeatAll.Length);
+			int playOnce = UnityEngine.Random.Range(0, sfxBeatAll.Length);
 			audio.PlayOneShot(sfxBeatAll[playOnce]);
 			StartCoroutine("BeetleRandom");
 		}
@@ -103,7 +103,7 @@ public class AudioManager : MonoBehaviour {
 	{
 		if(m_bAudioEnabled)
 		{
-			delayRand = UnityEngine.Random.Range((int)(0), 1.0f);
+			delayRand = UnityEngine.Random.Range(0, 1.0f);
 			if((enemyType=="Bird") || (enemyType=="E_SparO_1_Selrelia(Clone)"))
 			{
 				if(audioReady)
@@ -115,7 +115,7 @@ public class AudioManager : MonoBehaviour {
 					}
 					StartCoroutine_Auto(SoundCanStartAgain());
 					m_iTotalEntities += 1;
-					int playOnce = UnityEngine.Random.Range((int)(0), sfxSparO.Length);
+					int playOnce = UnityEngine.Random.Range(0, sfxSparO.Length);
 					yield return new WaitForSeconds(delayRand);
 					audio.PlayOneShot(sfxSparO[playOnce]);
 					m_bEnemyRandomSound = true;
@@ -130,7 +130,7 @@ public class AudioManager : MonoBehaviour {
 					{
 						StartCoroutine_Auto(SoundCanStartAgain());
 						m_iTotalEntities += 1;
-						int playOnce = UnityEngine.Random.Range((int)(0), sfxTwirlyBat.Length);
+						int playOnce = UnityEngine.Random.Range(0, sfxTwirlyBat.Length);
 						yield return new WaitForSeconds(delayRand);
 						audio.PlayOneShot(sfxTwirlyBat[playOnce]);
 						m_bEnemyRandomSound = true;
@@ -143,7 +143,7 @@ public class AudioManager : MonoBehaviour {
 					{
 						StartCoroutine_Auto(SoundCanStartAgain());
 						m_iTotalEntities += 1;
-						int playOnce = UnityEngine.Random.Range((int)(0), sfxBeatAll.Length);
+						int playOnce = UnityEngine.Random.Range(0, sfxBeatAll.Length);
 						yield return new WaitForSeconds(delayRand);
 						audio.PlayOneShot(sfxBeatAll[playOnce]);
 						m_bEnemyRandomSound = true;
@@ -155,7 +155,7 @@ public class AudioManager : MonoBehaviour {
 			{
 				if(audioReady)
 				{
-					int playOnce = UnityEngine.Random.Range((int)(0), sfxNimBoss.Length);
+					int playOnce = UnityEngine.Random.Range(0, sfxNimBoss.Length);
 					StartCoroutine_Auto(SoundCanStartAgain());
 					audio.volume = 1.0f;
 					audio.pitch = 1.0f;
@@ -168,7 +168,7 @@ public class AudioManager : MonoBehaviour {
 				{
 					if(audioReady)
 					{
-						int playOnce = UnityEngine.Random.Range((int)(0), sfxElphAnt.Length);
+						int playOnce = UnityEngine.Random.Range(0, sfxElphAnt.Length);
 						StartCoroutine_Auto(SoundCanStartAgain());
 						audio.volume = 1.0f;
 						audio.pitch = 1.0f;
@@ -193,7 +193,7 @@ public class AudioManager : MonoBehaviour {
 						{
 							if(audioReady)
 							{
-								int playOnce = UnityEngine.Random.Range((int)(0), sfxMudman.Length);
+								int playOnce = UnityEngine.Random.Range(0, sfxMudman.Length);
 								StartCoroutine_Auto(SoundCanStartAgain());
 								audio.volume = 1.0f;
 								audio.pitch = 1.0f;
@@ -206,7 +206,7 @@ public class AudioManager : MonoBehaviour {
 							{
 								if(audioReady)
 								{
-									int playOnce = UnityEngine.Random.Range((int)(0), sfxMudmanJump.Length);
+									int playOnce = UnityEngine.Random.Range(0, sfxMudmanJump.Length);
 									StartCoroutine_Auto(SoundCanStartAgain());
 									audio.volume = 1.0f;
 									audio.pitch = 1.0f;
@@ -219,7 +219,7 @@ public class AudioManager : MonoBehaviour {
 								{
 									if(audioReady)
 									{
-										int playOnce = UnityEngine.Random.Range((int)(0), sfxWater.Length);
+										int playOnce = UnityEngine.Random.Range(0, sfxWater.Length);
 										StartCoroutine_Auto(SoundCanStartAgain());
 										audio.volume = 1.0f;
 										audio.pitch = 1.0f;
@@ -244,7 +244,7 @@ public class AudioManager : MonoBehaviour {
 										{
 											if(audioReady)
 											{
-												int playOnce = UnityEngine.Random.Range((int)(0), sfxMagnetMove.Length);
+												int playOnce = UnityEngine.Random.Range(0, sfxMagnetMove.Length);
 												StartCoroutine_Auto(SoundCanStartAgain());
 												audio.volume = 1.0f;
 												audio.pitch = 1.0f;
@@ -257,7 +257,7 @@ public class AudioManager : MonoBehaviour {
 											{
 												if(audioReady)
 												{
-													int playOnce = UnityEngine.Random.Range((int)(0), sfxStalactite.Length);
+													int playOnce = UnityEngine.Random.Range(0, sfxStalactite.Length);
 													StartCoroutine_Auto(SoundCanStartAgain());
 													audio.volume = 1.0f;
 													audio.pitch = 1.0f;
@@ -270,7 +270,7 @@ public class AudioManager : MonoBehaviour {
 												{
 													if(audioReady)
 													{
-														int playOnce = UnityEngine.Random.Range((int)(0), sfxStalactiteFall.Length);
+														int playOnce = UnityEngine.Random.Range(0, sfxStalactiteFall.Length);
 														StartCoroutine_Auto(SoundCanStartAgain());
 														audio.volume = 1.0f;
 														audio.pitch = 1.0f;
@@ -283,7 +283,7 @@ public class AudioManager : MonoBehaviour {
 													{
 														if(audioReady)
 														{
-															int playOnce = UnityEngine.Random.Range((int)(0), sfxChomper.Length);
+															int playOnce = UnityEngine.Random.Range(0, sfxChomper.Length);
 															StartCoroutine_Auto(SoundCanStartAgain());
 															audio.volume = 1.0f;
 															audio.pitch = 1.0f;
@@ -296,7 +296,7 @@ public class AudioManager : MonoBehaviour {
 														{
 															if(audioReady)
 															{
-																int playOnce = UnityEngine.Random.Range((int)(0), sfxChomperChomp.Length);
+																int playOnce = UnityEngine.Random.Range(0, sfxChomperChomp.Length);
 																StartCoroutine_Auto(SoundCanStartAgain());
 																audio.volume = 1.0f;
 																audio.pitch = 1.0f;
@@ -408,7 +408,7 @@ public class AudioManager : MonoBehaviour {
 			return;
 		}
 		audio.volume = 1.0f;
-		int swoosh = UnityEngine.Random.Range((int)(0), sfxSwoosh.Length);
+		int swoosh = UnityEngine.Random.Range(0, sfxSwoosh.Length);
 		audio.PlayOneShot(sfxSwoosh[swoosh]);
 	}
 

@@ -12,7 +12,7 @@ public class testPrefabAtRuntime : MonoBehaviour
     public virtual void  Start (){
         for(int row = 0, rowMax = 5; row < rowMax; row++) {
             for(int column = 0, columnMax = 7; column < columnMax; column++) {
-                GameObject newCube = (GameObject) Instantiate(cube, new Vector3 ((float)column,(float)1,(float)row), Quaternion.identity);
+                GameObject newCube = (GameObject) Instantiate(cube, new Vector3 (column,1,row), Quaternion.identity);
                 cubeList.Push(newCube);
             }
         }

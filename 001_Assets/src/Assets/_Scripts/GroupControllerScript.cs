@@ -112,7 +112,7 @@ public class GroupControllerScript : MonoBehaviour
 	public void TellActiveLevelToInformGameOfPathComplete()
 	{
 		MasterEventHandlerScript mehScript = (MasterEventHandlerScript)m_gos_LevelTypes[m_iActiveLevelType].GetComponent("MasterEventHandlerScript");
-		if ((bool)mehScript)
+		if (mehScript)
 		{
 			mehScript.InformEventObjectsOfMainGameNotifyRequired();
 		}		
