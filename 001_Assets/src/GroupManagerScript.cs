@@ -157,10 +157,9 @@ public class GroupManagerScript : MonoBehaviour
 
 	public virtual void GameStartCallFromPreLoader()
 	{
-		bool youCanLearnHowToPlay = true;
 		GameObject spriteList = GameObject.Find("SpriteManagerEventsPreFab");
 		_mySpriteManager = (SpriteManager)spriteList.GetComponent("SpriteManager");
-		if (m_bShowHowToPlayDialog == youCanLearnHowToPlay)
+		if (m_bShowHowToPlayDialog)
 		{
 			ShowHowToPlayDialog();
 		}
@@ -181,7 +180,6 @@ public class GroupManagerScript : MonoBehaviour
 		bool found = false;
 		GameObject[] pathObjArray = activePathedObjectList.ToArray();
 		int index = 0;
-		index = 0;
 		for (; index < pathObjArray.Length; index++)
 		{
 			if (activePathedObjectList[index] == inObj)
@@ -231,7 +229,6 @@ public class GroupManagerScript : MonoBehaviour
 
 	public virtual void GameStartCountdownComplete()
 	{
-		bool checker = true;
 		if (PauseButton)
 		{
 			iTween.MoveTo(PauseButton, new Hashtable {
@@ -240,7 +237,7 @@ public class GroupManagerScript : MonoBehaviour
 				{"easetype", "easeOutQuad"}
 			});
 		}
-		if (m_bAudioEnabled == checker)
+		if (m_bAudioEnabled)
 		{
 			MusicScpt.MusicFadeIn();
 		}
@@ -324,9 +321,8 @@ public class GroupManagerScript : MonoBehaviour
 		{
 			if (!m_bUpdateZForGameOver2)
 			{
-				float stinkyHeight = 6.66f;
 				Vector3 stinkyPos = Stinky.transform.position;
-				stinkyPos.y = stinkyHeight;
+				stinkyPos.y = 6.66f;
 				Stinky.transform.position = stinkyPos;
 				iTween.MoveTo(Stinky, new Hashtable {
 					{"x", 0.5f},
@@ -377,13 +373,11 @@ public class GroupManagerScript : MonoBehaviour
 					GroupControllerScript groupScpt = (GroupControllerScript)m_gos_GroupTypes[m_iActiveGroup].GetComponent("GroupControllerScript");
 					groupScpt.ActivateGroup(_mySpriteManager, m_fFallSpeed);
 					float degreeChange = 0 - m_iActiveGroup * 0.05f * -1;
-					float newDegree = degreeChange;
 					Vector3 oldGroupPos = m_gos_GroupTypes[m_iActiveGroup - 1].transform.position;
-					oldGroupPos.y = newDegree;
+					oldGroupPos.y = degreeChange;
 					m_gos_GroupTypes[m_iActiveGroup - 1].transform.position = oldGroupPos;
-					float newDegree2 = 0.5f;
 					Vector3 newGroupPos = m_gos_GroupTypes[m_iActiveGroup].transform.position;
-					newGroupPos.y = newDegree2;
+					newGroupPos.y = 0.5f;
 					m_gos_GroupTypes[m_iActiveGroup].transform.position = newGroupPos;
 					StartCoroutine_Auto(runScreenage());
 				}
@@ -411,13 +405,11 @@ public class GroupManagerScript : MonoBehaviour
 		GroupControllerScript groupScpt = (GroupControllerScript)m_gos_GroupTypes[m_iActiveGroup].GetComponent("GroupControllerScript");
 		groupScpt.ActivateGroup(_mySpriteManager, m_fFallSpeed);
 		float degreeChange = 0 - m_iActiveGroup * 0.05f * -1;
-		float newDegree = degreeChange;
 		Vector3 oldGroupPos = m_gos_GroupTypes[m_iActiveGroup - 1].transform.position;
-		oldGroupPos.y = newDegree;
+		oldGroupPos.y = degreeChange;
 		m_gos_GroupTypes[m_iActiveGroup - 1].transform.position = oldGroupPos;
-		float newDegree2 = 0.5f;
 		Vector3 newGroupPos = m_gos_GroupTypes[m_iActiveGroup].transform.position;
-		newGroupPos.y = newDegree2;
+		newGroupPos.y = 0.5f;
 		m_gos_GroupTypes[m_iActiveGroup].transform.position = newGroupPos;
 		GameObject gameRoot = GameObject.Find("GameRoot");
 		TextureAssigner textureScpt = (TextureAssigner)gameRoot.GetComponent("TextureAssigner");
@@ -571,8 +563,7 @@ public class GroupManagerScript : MonoBehaviour
 
 	public virtual void HandleMultiplier(bool isCollectible)
 	{
-		bool youGotCollectible = true;
-		if (isCollectible == youGotCollectible)
+		if (isCollectible)
 		{
 			m_NumConsecutiveCollections++;
 			updateMultiplier(false);
@@ -586,12 +577,10 @@ public class GroupManagerScript : MonoBehaviour
 
 	public virtual void updateMultiplier(bool shouldReset)
 	{
-		bool youCanReset = true;
 		bool showingMultiplierDelta = false;
 		int modLevel = 1;
 		int modIndex = 0;
 		int runningSum = 0;
-		modIndex = 0;
 		for (; modIndex < m_iPointModifierValues.Length; modIndex++)
 		{
 			runningSum += m_iPointModifierValues[modIndex];
@@ -607,13 +596,13 @@ public class GroupManagerScript : MonoBehaviour
 				break;
 			}
 		}
-		if (shouldReset == youCanReset && !m_bGroundPoundActive)
+		if (shouldReset && !m_bGroundPoundActive)
 		{
 			m_NumConsecutiveCollections = 0;
 			modLevel = 1;
 			showingMultiplierDelta = true;
 		}
-		if (showingMultiplierDelta == youCanReset)
+		if (showingMultiplierDelta)
 		{
 			ScoreControllerScript scoreScpt = (ScoreControllerScript)ScoreController.GetComponent("ScoreControllerScript");
 			scoreScpt.SetModifier(modLevel, shouldReset);
@@ -622,9 +611,8 @@ public class GroupManagerScript : MonoBehaviour
 
 	public virtual void PausePressed()
 	{
-		bool paused = true;
 		m_bGameIsPaused = !m_bGameIsPaused;
-		if (m_bGameIsPaused == paused)
+		if (m_bGameIsPaused)
 		{
 			m_fPrevTimeScale = Time.timeScale;
 			Time.timeScale = 0;

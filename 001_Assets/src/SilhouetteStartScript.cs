@@ -7,8 +7,7 @@ public class SilhouetteStartScript : MonoBehaviour {
 
 	public virtual void CheckTrigger ()
 	{
-		bool tt = true;
-		if(inTrigger == tt){
+		if(inTrigger){
 			StartGameCountdownScript starty = (StartGameCountdownScript)StartCounterObject.GetComponent("StartGameCountdownScript");
 			starty.StartCountdownAgain();
 		}

@@ -192,9 +192,8 @@ public class StartGameCountdownScript : MonoBehaviour {
                 countdownText.text = "GO!";
 
                 iTween.Stop(this.gameObject);
-                float pos_y = 1.3f;
                 Vector3 pos = this.gameObject.transform.position;
-                pos.y = pos_y;
+                pos.y = 1.3f;
                 this.gameObject.transform.position = pos;
                 m_bFrameBump = true;
                 m_bComplete = true;
@@ -203,9 +202,8 @@ public class StartGameCountdownScript : MonoBehaviour {
             countdownText.text = downCount.ToString("n0");
 			
 			iTween.Stop(this.gameObject);
-            float pos_y = 1.3f;
             Vector3 pos = this.gameObject.transform.position;
-            pos.y = pos_y;
+            pos.y = 1.3f;
             this.gameObject.transform.position = pos;
             m_bFrameBump = true;
 			m_bComplete = true;
@@ -218,9 +216,8 @@ public class StartGameCountdownScript : MonoBehaviour {
      	 	
         }else {
             iTween.Stop(this.gameObject);
-            float pos_y = 1.3f;
             Vector3 pos = this.gameObject.transform.position;
-            pos.y = pos_y;
+            pos.y = 1.3f;
             this.gameObject.transform.position = pos;
 
             countdownText.text = downCount.ToString("n0");
@@ -238,9 +235,8 @@ public class StartGameCountdownScript : MonoBehaviour {
 		m_fCurrentCounter = 0;
 		countdownText.text = m_fBaseCountdownVal.ToString("n0");
 		
-		float pos_y = 1.3f;
         Vector3 pos = this.gameObject.transform.position;
-        pos.y = pos_y;
+        pos.y = 1.3f;
         this.gameObject.transform.position = pos;
 		
         GroupManagerScript GroupScript = MainGameCtrlr.GetComponent<GroupManagerScript>();
@@ -253,9 +249,8 @@ public class StartGameCountdownScript : MonoBehaviour {
         AudioScpt.PlayCountdownTick();
         countdownText.text = "EAT!";
         iTween.Stop(this.gameObject);
-        float pos_y = 1.3f;
         Vector3 pos = this.gameObject.transform.position;
-        pos.y = pos_y;
+        pos.y = 1.3f;
         this.gameObject.transform.position = pos;
 
         iTween.MoveBy(this.gameObject, new Hashtable { { "y", -1.3f }, { "time", 1.2f }, { "easetype", "easeInSine" }, { "oncomplete", "GoComplete" } });

@@ -502,10 +502,9 @@ public class TrophyMenuScript : MonoBehaviour
 
 	public virtual void OnMainMenu()
 	{
-		bool bBlocked = true;
 		if (quitSelected)
 			return;
-		if (m_bIsSelectionActive == bBlocked)
+		if (m_bIsSelectionActive == true)
 			return;
 		m_bIsSelectionActive = true;
 		if (m_bAudioEnabled == true) {

@@ -712,8 +712,7 @@ public class TrophyTrackerScript : MonoBehaviour
                 PlayerPrefs.SetInt("H1A", hell1LevelSaved + 1);
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    string achievementName1 = "AllHell1L" + (hell1LevelSaved + 1);
-                    GameCenterBinding.reportAchievement(achievementName1, 100f);
+                    GameCenterBinding.reportAchievement("AllHell1L" + (hell1LevelSaved + 1), 100f);
                 }
                 if (hell1LevelSaved == 0)
                 {
@@ -737,8 +736,7 @@ public class TrophyTrackerScript : MonoBehaviour
                 PlayerPrefs.SetInt("H1A", 4);
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    string achievementName2 = "AllHell1L4";
-                    GameCenterBinding.reportAchievement(achievementName2, 100f);
+                    GameCenterBinding.reportAchievement("AllHell1L4", 100f);
                 }
                 this.StartCoroutine(this.RunGUI());
                 this.m_go_TrophyGUITexture.color = this.color4;
@@ -757,8 +755,7 @@ public class TrophyTrackerScript : MonoBehaviour
                 PlayerPrefs.SetInt("H2A", hell2LevelSaved + 1);
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    string achievementName3 = "AllHell2L" + (hell2LevelSaved + 1);
-                    GameCenterBinding.reportAchievement(achievementName3, 100f);
+                    GameCenterBinding.reportAchievement("AllHell2L" + (hell2LevelSaved + 1), 100f);
                 }
                 if (hell2LevelSaved == 0)
                 {
@@ -782,8 +779,7 @@ public class TrophyTrackerScript : MonoBehaviour
                 PlayerPrefs.SetInt("H2A", 4);
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    string achievementName4 = "AllHell2L4";
-                    GameCenterBinding.reportAchievement(achievementName4, 100f);
+                    GameCenterBinding.reportAchievement("AllHell2L4", 100f);
                 }
                 this.StartCoroutine(this.RunGUI());
                 this.m_go_TrophyGUITexture.color = this.color4;
@@ -1309,13 +1305,12 @@ public class TrophyTrackerScript : MonoBehaviour
         Vector3 position = this.gameObject.transform.position;
         position.y = -3.5f;
         this.gameObject.transform.position = position;
-        GameObject target = this.gameObject;
         Hashtable moveArgs = new Hashtable();
         moveArgs.Add("y", -3);
         moveArgs.Add("time", 1);
         moveArgs.Add("onComplete", "GoBackDown");
         moveArgs.Add("easetype", "easeInOutQuad");
-        iTween.MoveTo(target, moveArgs);
+        iTween.MoveTo(this.gameObject, moveArgs);
         this.gotTrophy = true;
         yield return new WaitForSeconds(1f);
         this.AudioScpt.PlayTrophy();
@@ -1324,14 +1319,13 @@ public class TrophyTrackerScript : MonoBehaviour
 
     public virtual void GoBackDown()
     {
-        GameObject target = this.gameObject;
         Hashtable moveArgs = new Hashtable();
         moveArgs.Add("y", -3.5f);
         moveArgs.Add("time", 1);
         moveArgs.Add("delay", 2);
         moveArgs.Add("easetype", "easeInOutQuad");
         moveArgs.Add("onComplete", "TurnErOff");
-        iTween.MoveTo(target, moveArgs);
+        iTween.MoveTo(this.gameObject, moveArgs);
     }
 
     public virtual void TurnErOff()

@@ -49,9 +49,8 @@ public class GameOverUIMasterScript : MonoBehaviour {
                 m_bMenuPaused = false;
                 m_bShouldCountDownTimer = false;
                 iTween.MoveTo(m_go_PostingSpinner, iTween.Hash("z", -5, "delay", 0, "time", 0));
-                float newZ = -5;
                 Vector3 pos = m_go_PostingText.transform.position;
-                pos.z = newZ;
+                pos.z = -5;
                 m_go_PostingText.transform.position = pos;
             }
         }

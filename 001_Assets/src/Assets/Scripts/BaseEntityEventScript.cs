@@ -147,8 +147,7 @@ public class BaseEntityEventScript : MonoBehaviour
     
     public virtual void Update()
     {
-        bool nx = true;
-        if (m_bDoRawkTimeHandler == nx)
+        if (m_bDoRawkTimeHandler)
         {
             m_fPreviousShotTime += Time.deltaTime;
             m_fPreviousTime += Time.deltaTime;
@@ -157,7 +156,7 @@ public class BaseEntityEventScript : MonoBehaviour
                 m_bCanColor = false;
                 StartCoroutine(AttackColorShift(0, true));
             }
-            if (m_fPreviousShotTime >= m_faShooterTimeManager[m_iCurrentShootTimerIndex] && m_bisRawkCarrier == nx)
+            if (m_fPreviousShotTime >= m_faShooterTimeManager[m_iCurrentShootTimerIndex] && m_bisRawkCarrier)
             {
                 PackedSprite sp = (PackedSprite) gameObject.GetComponent("PackedSprite");
                 AudioScpt.StartCoroutine(AudioScpt.PlayEnemy("Nimboss", 1));
@@ -180,7 +179,7 @@ public class BaseEntityEventScript : MonoBehaviour
         }
         else
         {
-            if (m_bDoShooterTimeHandler == nx)
+            if (m_bDoShooterTimeHandler)
             {
                 m_fPreviousShotTime += Time.deltaTime;
                 m_fPreviousTime += Time.deltaTime;
@@ -189,7 +188,7 @@ public class BaseEntityEventScript : MonoBehaviour
                     m_bCanColor = false;
                     StartCoroutine(AttackColorShift(1, true));
                 }
-                if (m_fPreviousShotTime >= m_faShooterTimeManager[m_iCurrentShootTimerIndex] && m_bisRawkCarrier == nx)
+                if (m_fPreviousShotTime >= m_faShooterTimeManager[m_iCurrentShootTimerIndex] && m_bisRawkCarrier)
                 {
                     PackedSprite sp = (PackedSprite) gameObject.GetComponent("PackedSprite");
                     AudioScpt.StartCoroutine(AudioScpt.PlayEnemy("ElphAntShoot", 1));
@@ -212,7 +211,7 @@ public class BaseEntityEventScript : MonoBehaviour
             }
             else
             {
-                if (m_bDoMudManTimeHandler == nx)
+                if (m_bDoMudManTimeHandler)
                 {
                     m_fPreviousTime += Time.deltaTime;
                     if (m_fPreviousTime + 1f >= m_fMudManCompleteTime)
@@ -226,7 +225,7 @@ public class BaseEntityEventScript : MonoBehaviour
                     }
                     else
                     {
-                        if (m_fMudManTracking == nx)
+                        if (m_fMudManTracking)
                         {
                             m_fMudPlayerPos = m_go_MudStink.transform.position.z;
                             m_fMudManTracking = false;
@@ -269,7 +268,7 @@ public class BaseEntityEventScript : MonoBehaviour
                         }
                         else
                         {
-                            if (m_bRunMMAttackAnimTimer == nx)
+                            if (m_bRunMMAttackAnimTimer)
                             {
                                 m_fMudManAttackAnimTimer += Time.deltaTime;
                                 if (m_fMudManAttackAnimTimer >= 0.9f)
@@ -279,27 +278,21 @@ public class BaseEntityEventScript : MonoBehaviour
                                     StartCoroutine(MudManMoveAgainDelay());
                                     BaseEntityScript scr_bes = (BaseEntityScript) gameObject.GetComponent("BaseEntityScript");
                                     scr_bes.SetSpecialHitHandler(false);
-                                    if (m_bMudManOnLeft == nx)
+                                    if (m_bMudManOnLeft)
                                     {
                                         BoxCollider colBy = (BoxCollider) gameObject.GetComponent("BoxCollider");
-                                        float cens = -1.53f;
                                         Vector3 vec3 = colBy.center;
-                                        float ne;
-                                        vec3.x = ne = cens;
-                                        Vector3 nf;
-                                        colBy.center = nf = vec3;
+                                        vec3.x = -1.53f;
+                                        colBy.center = vec3;
                                         m_bMudManOnLeft = false;
                                         gameObject.transform.rotation = Quaternion.Euler(0, 180, 0);
                                     }
                                     else
                                     {
                                         BoxCollider colBy = (BoxCollider) gameObject.GetComponent("BoxCollider");
-                                        float cens = -1.53f;
                                         Vector3 vec3 = colBy.center;
-                                        float ng;
-                                        vec3.x = ng = cens;
-                                        Vector3 nh;
-                                        colBy.center = nh = vec3;
+                                        vec3.x = -1.53f;
+                                        colBy.center = vec3;
                                         m_bMudManOnLeft = true;
                                         gameObject.transform.rotation = Quaternion.Euler(0, 0, 0);
                                     }
@@ -389,48 +382,44 @@ public class BaseEntityEventScript : MonoBehaviour
     public virtual void GoDown()
     {
         float randt = UnityEngine.Random.Range(0.1f, 0.2f);
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("z", -1.25f);
         hash.Add("time", randt);
         hash.Add("onComplete", "StartTracking");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, hash);
+        iTween.MoveBy(gameObject, hash);
     }
     
     public virtual void GoUp()
     {
         float randt = UnityEngine.Random.Range(0.1f, 0.2f);
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("z", 1.25f);
         hash.Add("time", randt);
         hash.Add("onComplete", "StartTracking");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, hash);
+        iTween.MoveBy(gameObject, hash);
     }
     
     public virtual void MudmanStop()
     {
         if (m_bMudmanCantAttackAnymore)
         {
-            GameObject gameObj = this.gameObject;
             Hash hash = new Hash();
             hash.Add("z", 0);
             hash.Add("time", 0.5f);
             hash.Add("onComplete", "StartTracking");
             hash.Add("easetype", "easeInQuad");
-            iTween.MoveBy(gameObj, hash);
+            iTween.MoveBy(gameObject, hash);
         }
         else
         {
             iTween.Stop(gameObject);
-            GameObject gameObj = this.gameObject;
             Hash hash = new Hash();
             hash.Add("z", 3);
             hash.Add("time", 0.01f);
             hash.Add("onComplete", "MudManAttack");
-            iTween.PunchScale(gameObj, hash);
+            iTween.PunchScale(gameObject, hash);
         }
     }
     
@@ -446,33 +435,30 @@ public class BaseEntityEventScript : MonoBehaviour
     
     public virtual void startMudMan(float mudManCompleteTime, bool startTop, bool startLeft)
     {
-        bool okt = true;
         m_bDoShooterTimeHandler = false;
         m_bDoMudManTimeHandler = true;
         m_fMudManCompleteTime = mudManCompleteTime;
         m_bMudManOnLeft = startLeft;
-        if (startTop == okt)
+        if (startTop)
         {
             if (!startLeft)
             {
-                GameObject gameObj = this.gameObject;
                 Hash hash = new Hash();
                 hash.Add("z", 6f);
                 hash.Add("time", 2f);
                 hash.Add("onComplete", "StartTracking");
                 hash.Add("easetype", "easeOutQuad");
-                iTween.MoveTo(gameObj, hash);
+                iTween.MoveTo(gameObject, hash);
                 m_bMudManOnLeft = false;
             }
             else
             {
-                GameObject gameObj = this.gameObject;
                 Hash hash = new Hash();
                 hash.Add("z", 6f);
                 hash.Add("time", 2f);
                 hash.Add("onComplete", "StartTracking");
                 hash.Add("easetype", "easeOutQuad");
-                iTween.MoveTo(gameObj, hash);
+                iTween.MoveTo(gameObject, hash);
                 m_bMudManOnLeft = true;
             }
         }
@@ -480,24 +466,22 @@ public class BaseEntityEventScript : MonoBehaviour
         {
             if (!startLeft)
             {
-                GameObject gameObj = this.gameObject;
                 Hash hash = new Hash();
                 hash.Add("z", -6f);
                 hash.Add("time", 2f);
                 hash.Add("onComplete", "StartTracking");
                 hash.Add("easetype", "easeOutQuad");
-                iTween.MoveTo(gameObj, hash);
+                iTween.MoveTo(gameObject, hash);
                 m_bMudManOnLeft = false;
             }
             else
             {
-                GameObject gameObj = this.gameObject;
                 Hash hash = new Hash();
                 hash.Add("z", -6f);
                 hash.Add("time", 2f);
                 hash.Add("onComplete", "StartTracking");
                 hash.Add("easetype", "easeOutQuad");
-                iTween.MoveTo(gameObj, hash);
+                iTween.MoveTo(gameObject, hash);
                 m_bMudManOnLeft = true;
             }
         }
@@ -512,13 +496,12 @@ public class BaseEntityEventScript : MonoBehaviour
         m_bDoMudManTimeHandler = false;
         m_bRunMMAttackAnimTimer = false;
         m_fMudManCompleteTime = 0;
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("z", -11);
         hash.Add("time", 1);
         hash.Add("easetype", "easeInOutQuad");
         hash.Add("oncomplete", "die");
-        iTween.MoveTo(gameObj, hash);
+        iTween.MoveTo(gameObject, hash);
     }
     
     public virtual void MudManAttack()
@@ -531,7 +514,6 @@ public class BaseEntityEventScript : MonoBehaviour
         sp.PlayAnim(1);
         m_bRunMMAttackAnimTimer = true;
         BoxCollider col = (BoxCollider) gameObject.GetComponent("BoxCollider");
-        float bx = col.center.x * -1;
         Hashtable htxbx = iTween.Hash(new object[] {
             "from", col.center.x,
             "to", 1.53f,
@@ -554,12 +536,9 @@ public class BaseEntityEventScript : MonoBehaviour
     public virtual void moveMudManColBoxZ(float newValue)
     {
         BoxCollider boxCol = (BoxCollider) gameObject.GetComponent("BoxCollider");
-        float newV = newValue;
         Vector3 vec = boxCol.size;
-        float szb;
-        vec.z = szb = newV;
-        Vector3 ngf;
-        boxCol.size = ngf = vec;
+        vec.z = newValue;
+        boxCol.size = vec;
     }
     
     public virtual void MudManColBoxMoveCompleteZ()
@@ -576,23 +555,17 @@ public class BaseEntityEventScript : MonoBehaviour
     public virtual void moveMudManColBox(float newValue)
     {
         BoxCollider boxCol = (BoxCollider) gameObject.GetComponent("BoxCollider");
-        float newV = newValue;
         Vector3 vec = boxCol.center;
-        float xb;
-        vec.x = xb = newV;
-        Vector3 ngg;
-        boxCol.center = ngg = vec;
+        vec.x = newValue;
+        boxCol.center = vec;
     }
     
     public virtual void MudManColBoxMoveComplete()
     {
         BoxCollider boxCol = (BoxCollider) gameObject.GetComponent("BoxCollider");
-        float newV = -1.53f;
         Vector3 vec = boxCol.center;
-        float xb;
-        vec.x = xb = newV;
-        Vector3 ngh;
-        boxCol.center = ngh = vec;
+        vec.x = -1.53f;
+        boxCol.center = vec;
     }
     
     public virtual void SetBaseScale(float inscalex, float inscaley)
@@ -612,26 +585,24 @@ public class BaseEntityEventScript : MonoBehaviour
             m_fEntitySpeed = m_fTimeToTravelPath;
         }
         iTween.PutOnPath(this.gameObject, pathToFollow, 0);
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("path", pathToFollow);
         hash.Add("delay", 0.3f);
         hash.Add("time", m_fEntitySpeed);
         hash.Add("easetype", "linear");
         hash.Add("oncomplete", "complete");
-        iTween.MoveTo(gameObj, hash);
+        iTween.MoveTo(gameObject, hash);
         if (this.gameObject.name == "E_SparO_1_Selrelia(Clone)" || this.gameObject.name == "E_TwirlyBat_1_Selrelia(Clone)" || this.gameObject.name == "E_BeatAll_1_Selrelia(Clone)")
         {
             partLeader = (GameObject) UnityEngine.Object.Instantiate(Resources.Load("PathLeaderNode"));
             iTween.PutOnPath(partLeader, pathToFollow, 0);
-            GameObject gameObj2 = partLeader;
             Hash hash2 = new Hash();
             hash2.Add("path", pathToFollow);
             hash2.Add("time", m_fEntitySpeed);
             hash2.Add("easetype", "EaseOutQuad");
             hash2.Add("onCompleteTarget", this.gameObject);
             hash2.Add("oncomplete", "particleFollowerDone");
-            iTween.MoveTo(gameObj2, hash2);
+            iTween.MoveTo(partLeader, hash2);
         }
     }
     
@@ -688,72 +659,66 @@ public class BaseEntityEventScript : MonoBehaviour
         m_fTimeToTravelPath = speed;
         m_faShooterTimeManager = ShooterTimeManager;
         m_iCurrentShootTimerIndex = 0;
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("z", 4.75f);
         hash.Add("x", -2.25f);
         hash.Add("time", 3.0f);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "easeInOutQuad");
-        iTween.MoveBy(gameObj, hash);
+        iTween.MoveBy(gameObject, hash);
     }
     
     public virtual void GoRight()
     {
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("x", m_fTimeToTravelPath);
         hash.Add("time", 0.2f);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, hash);
+        iTween.MoveBy(gameObject, hash);
     }
     
     public virtual void GoLeft()
     {
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("x", -m_fTimeToTravelPath);
         hash.Add("time", 0.2f);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, hash);
+        iTween.MoveBy(gameObject, hash);
     }
     
     public virtual void MoveStop()
     {
         float randt = UnityEngine.Random.Range(0.3f, 0.4f);
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("x", 0);
         hash.Add("time", randt);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, hash);
+        iTween.MoveBy(gameObject, hash);
     }
     
     public virtual void ShooterDelay()
     {
         m_bIsShooting = false;
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("x", 0);
         hash.Add("time", 0.45f);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, hash);
+        iTween.MoveBy(gameObject, hash);
     }
     
     public virtual void DropperDelay()
     {
         m_bIsShooting = false;
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("x", 0);
         hash.Add("time", 0.25f);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, hash);
+        iTween.MoveBy(gameObject, hash);
     }
     
     public virtual void ShooterMover()
@@ -789,14 +754,13 @@ public class BaseEntityEventScript : MonoBehaviour
         m_fTimeToTravelPath = speed;
         m_faShooterTimeManager = ShooterTimeManager;
         m_iCurrentShootTimerIndex = 0;
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("z", -4f);
         hash.Add("x", -2.25f);
         hash.Add("time", 1.0f);
         hash.Add("onComplete", "ShooterMover");
         hash.Add("easetype", "easeInOutQuad");
-        iTween.MoveBy(gameObj, hash);
+        iTween.MoveBy(gameObject, hash);
     }
     
     public virtual void ShootToggle()
@@ -810,13 +774,12 @@ public class BaseEntityEventScript : MonoBehaviour
         GameObject gos = GameObject.Find("GameController");
         GroupManagerScript gms = (GroupManagerScript) gos.GetComponent("GroupManagerScript");
         gms.RemFromPathedObjList(this.gameObject);
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("z", 11);
         hash.Add("time", 1.5f);
         hash.Add("easetype", "linear");
         hash.Add("oncomplete", "die");
-        iTween.MoveTo(gameObj, hash);
+        iTween.MoveTo(gameObject, hash);
     }
     
     public virtual void ShooterGoDown()
@@ -824,25 +787,23 @@ public class BaseEntityEventScript : MonoBehaviour
         GameObject gos = GameObject.Find("GameController");
         GroupManagerScript gms = (GroupManagerScript) gos.GetComponent("GroupManagerScript");
         gms.RemFromPathedObjList(this.gameObject);
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("z", -11);
         hash.Add("time", 1.5f);
         hash.Add("easetype", "linear");
         hash.Add("oncomplete", "die");
-        iTween.MoveTo(gameObj, hash);
+        iTween.MoveTo(gameObject, hash);
     }
     
     public virtual void RawksDrop(float travelTime)
     {
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("z", -20);
         hash.Add("time", travelTime);
         hash.Add("delay", 0.25f);
         hash.Add("onComplete", "die");
         hash.Add("easetype", "linear");
-        iTween.MoveBy(gameObj, hash);
+        iTween.MoveBy(gameObject, hash);
     }
     
     public virtual void TrackingEventComplete()
@@ -855,13 +816,12 @@ public class BaseEntityEventScript : MonoBehaviour
         m_bShouldTrackPlayer = false;
         m_fTrackingTravelTime = 0;
         m_bPreviousTime = 0;
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("z", -11);
         hash.Add("time", 3);
         hash.Add("easetype", "easeInOutQuad");
         hash.Add("oncomplete", "die");
-        iTween.MoveTo(gameObj, hash);
+        iTween.MoveTo(gameObject, hash);
     }
     
     public virtual void TravelToStinkyCoordsEventMover()
@@ -869,14 +829,13 @@ public class BaseEntityEventScript : MonoBehaviour
         iTween.Stop(gameObject);
         stink = GameObject.Find("Stinky");
         Vector3 sv = stink.transform.position;
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("z", sv.z);
         hash.Add("x", sv.x);
         hash.Add("time", m_fTrackingTravelTime);
         hash.Add("onComplete", "TravelToStinkyCoordsEventMover");
         hash.Add("easetype", "easeInOutQuad");
-        iTween.MoveTo(gameObj, hash);
+        iTween.MoveTo(gameObject, hash);
     }
     
     public virtual void TrackingPlayerStart()
@@ -884,15 +843,13 @@ public class BaseEntityEventScript : MonoBehaviour
         iTween.Stop(gameObject);
         stink = GameObject.Find("Stinky");
         Vector3 sv = stink.transform.position;
-        float bb = m_fTrackingTravelTime * 2;
-        GameObject gameObj = this.gameObject;
         Hash hash = new Hash();
         hash.Add("z", sv.z);
         hash.Add("x", sv.x);
-        hash.Add("time", bb);
+        hash.Add("time", m_fTrackingTravelTime * 2);
         hash.Add("onComplete", "TravelToStinkyCoordsEventMover");
         hash.Add("easetype", "easeInOutQuad");
-        iTween.MoveTo(gameObj, hash);
+        iTween.MoveTo(gameObject, hash);
     }
     
     public virtual void SetTrackingPlayer(float eventDuration, float travelTime)
@@ -908,66 +865,61 @@ public class BaseEntityEventScript : MonoBehaviour
     {
         if (angleOfTravel == -30)
         {
-            GameObject gameObj = this.gameObject;
             Hash hash = new Hash();
             hash.Add("z", 22);
             hash.Add("x", -5.25f);
             hash.Add("time", travelTime);
             hash.Add("onComplete", "die");
             hash.Add("easetype", "linear");
-            iTween.MoveBy(gameObj, hash);
+            iTween.MoveBy(gameObject, hash);
         }
         else
         {
             if (angleOfTravel == -20)
             {
-                GameObject gameObj = this.gameObject;
                 Hash hash = new Hash();
                 hash.Add("z", 22);
                 hash.Add("x", -2f);
                 hash.Add("time", travelTime);
                 hash.Add("onComplete", "die");
                 hash.Add("easetype", "linear");
-                iTween.MoveBy(gameObj, hash);
+                iTween.MoveBy(gameObject, hash);
             }
             else
             {
                 if (angleOfTravel == 0)
                 {
-                    GameObject gameObj = this.gameObject;
                     Hash hash = new Hash();
                     hash.Add("z", 22);
                     hash.Add("x", 0);
                     hash.Add("time", travelTime);
                     hash.Add("onComplete", "die");
                     hash.Add("easetype", "linear");
-                    iTween.MoveBy(gameObj, hash);
+                    iTween.MoveBy(gameObject, hash);
                 }
                 else
                 {
                     if (angleOfTravel == 20)
                     {
-                        GameObject gameObj = this.gameObject;
                         Hash hash = new Hash();
                         hash.Add("z", 22);
                         hash.Add("x", 2);
                         hash.Add("time", travelTime);
                         hash.Add("onComplete", "die");
                         hash.Add("easetype", "linear");
-                        iTween.MoveBy(gameObj, hash);
+                        iTween.MoveBy(gameObject, hash);
                     }
                     else
                     {
                         if (angleOfTravel == 30)
                         {
-                            GameObject gameObj = this.gameObject;
                             Hash hash = new Hash();
                             hash.Add("z", 22);
                             hash.Add("x", 5.25f);
                             hash.Add("time", travelTime);
                             hash.Add("onComplete", "die");
                             hash.Add("easetype", "linear");
-                            iTween.MoveBy(gameObj, hash);
+                            iTween.MoveBy(gameObject, hash);
                         }
                     }
                 }

@@ -147,7 +147,6 @@ public class GroupControllerScript : MonoBehaviour
 		{
 			UVAnimForBK uvScript = (UVAnimForBK)this.gameObject.GetComponent("UVAnimForBK");
 			uvScript.scrollSpeed = (-0.01f * ( m_fFallSpeedModifier + 0.3f) ); 
-			var testSpeed = uvScript.scrollSpeed;
 		}
 
 		
@@ -334,21 +333,18 @@ public class GroupControllerScript : MonoBehaviour
 	{
 		if (groupName == "Sky")
 		{
-            float newVar = 0.5f;
             Vector3 tmpVar = this.gameObject.transform.position;
-            tmpVar.y = newVar;
+            tmpVar.y = 0.5f;
             this.gameObject.transform.position = tmpVar;
 		}
 		else
 		{
-            float newVar = 0.4f;
             Vector3 tmpVar = this.gameObject.transform.position;
-            tmpVar.y = newVar;
+            tmpVar.y = 0.4f;
             this.gameObject.transform.position = tmpVar;
 
-            float tmpVal2 = 0.4282f;
             Vector3 tmpVar2 = this.gameObject.transform.position;
-            tmpVar2.z = tmpVal2;
+            tmpVar2.z = 0.4282f;
             this.gameObject.transform.position = tmpVar2;
 		}
 	}

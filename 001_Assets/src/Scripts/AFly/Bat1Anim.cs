@@ -11,7 +11,6 @@ public class Bat1Anim : MonoBehaviour{
 	virtual public void Update() {
 		
 		float xVelocity = transform.rigidbody.velocity.x;
-		bool mybool = true;
 		
 		if (xVelocity <= -0.01) {
 			if (negx == false) {
@@ -20,7 +19,7 @@ public class Bat1Anim : MonoBehaviour{
 			}
 		}
 		else if (xVelocity >= 0.01) {
-			if (negx == mybool) {
+			if (negx == true) {
 				negx = false;
 				StartCoroutine(FlipTheBird());
 			}
@@ -28,12 +27,11 @@ public class Bat1Anim : MonoBehaviour{
 	}
 	
 	virtual public IEnumerator FlipTheBird() {
-		bool mybool = true;
 		
 		// load packed sprite with animation info
 		PackedSprite sparoScript = (PackedSprite) gameObject.GetComponent("PackedSprite");
 		
-		if (negx == mybool) {
+		if (negx == true) {
 			sparoScript.PlayAnim(1);
 			yield return new WaitForSeconds(0.2f);
 			

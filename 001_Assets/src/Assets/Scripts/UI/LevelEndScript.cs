@@ -501,7 +501,6 @@ public class LevelEndScript : MonoBehaviour
 
     public virtual void Update()
     {
-        bool expected = true;
         if (m_bDonutIncrease)
         {
             if (m_bDnutScoreToggle)
@@ -517,9 +516,7 @@ public class LevelEndScript : MonoBehaviour
                     ttld = m_iDonutScore;
                 else if (ttld < 0) ttld = 0;
             }
-            float lE = Time.deltaTime / scoreIncreaseSpeed;
-            float lF = m_iDonutScore * lE;
-            m_fDonutDial += lF;
+            m_fDonutDial += m_iDonutScore * (Time.deltaTime / scoreIncreaseSpeed);
             if (m_fDonutDial >= m_iDonutScore)
             {
                 m_fDonutDial = m_iDonutScore * 1.0f;
@@ -557,9 +554,7 @@ public class LevelEndScript : MonoBehaviour
                     ttlp = m_iPieScore;
                 else if (ttlp < 0) ttlp = 0;
             }
-            float lE = Time.deltaTime / scoreIncreaseSpeed;
-            float lF = m_iPieScore * lE;
-            m_fPieDial += lF;
+            m_fPieDial += m_iPieScore * (Time.deltaTime / scoreIncreaseSpeed);
             if (m_fPieDial >= m_iPieScore)
             {
                 m_fPieDial = m_iPieScore * 1.0f;
@@ -597,9 +592,7 @@ public class LevelEndScript : MonoBehaviour
                     ttlc = m_iCakeScore;
                 else if (ttlc < 0) ttlc = 0;
             }
-            float lE = Time.deltaTime / scoreIncreaseSpeed;
-            float lF = m_iCakeScore * lE;
-            m_fCakeDial += lF;
+            m_fCakeDial += m_iCakeScore * (Time.deltaTime / scoreIncreaseSpeed);
             if (m_fCakeDial >= m_iCakeScore)
             {
                 m_fCakeDial = m_iCakeScore * 1.0f;
@@ -625,7 +618,7 @@ public class LevelEndScript : MonoBehaviour
         }
         if (m_bGetPerfect)
         {
-            if (m_bDnutPerfect == expected && m_bPiePerfect == expected && m_bCakePerfect == expected)
+            if (m_bDnutPerfect && m_bPiePerfect && m_bCakePerfect)
             {
                 m_bDnutPerfect = false;
                 m_bPiePerfect = false;

@@ -7,8 +7,6 @@ public class MidplaneObjectScript : MonoBehaviour{
 	virtual public void FlipForLeftSideSpawn() { }
 		
 	virtual public void InitMidplaneObject(string mat, int shouldFlip, float moveSpeed, float spawnLocX, float spawnLocRight, bool baseLeft, float xScale, float zScale, float fallSpeedModifier) {
-		bool isRightSide = true;
-		
 		// load midplane textures
 		if (Screen.height < 1000) renderer.material.mainTexture = (Texture2D)Resources.Load( "Midplanes/" + mat + "a" , typeof(Texture2D));
 		else renderer.material.mainTexture = (Texture2D)Resources.Load( "Midplanes/" + mat, typeof(Texture2D));
@@ -17,7 +15,7 @@ public class MidplaneObjectScript : MonoBehaviour{
 		// determine which side to flip for
 		if (shouldFlip == 1)
 		{
-			if (baseLeft == isRightSide)
+			if (baseLeft)
 			{
 				FlipForRightSideSpawn();
 				isRightFlipped = false;
@@ -30,7 +28,7 @@ public class MidplaneObjectScript : MonoBehaviour{
 		
 		
 		// determine spawn location to use
-		if (isRightFlipped == isRightSide)
+		if (isRightFlipped)
 		{
 			transform.position = new Vector3(spawnLocX,transform.position.y,transform.position.z);
 		}

@@ -151,8 +151,6 @@ public class MainMenuScript : MonoBehaviour {
 	
 	public void Update () 
 	{
-		bool of = true;
-		
 		if (Input.touchCount > 0) 
 		{
 			Touch m_goSwipeFinger = Input.GetTouch(0); // fetch touch event
@@ -172,7 +170,7 @@ public class MainMenuScript : MonoBehaviour {
 					{
 						if(m_goSwipeFinger.position.x > m_v2FingerPos.x) //swiping right
 						{
-							if(m_bHelpIsOpen == of)
+							if(m_bHelpIsOpen)
 							{
 								HelpLeftPressed();
 								m_v2FingerPos.x = 0;
@@ -182,7 +180,7 @@ public class MainMenuScript : MonoBehaviour {
 						}
 						else if(m_goSwipeFinger.position.x < m_v2FingerPos.x) //swiping left
 						{
-							if(m_bHelpIsOpen == of)
+							if(m_bHelpIsOpen)
 							{
 								HelpRightPressed();
 								m_v2FingerPos.x = 0;

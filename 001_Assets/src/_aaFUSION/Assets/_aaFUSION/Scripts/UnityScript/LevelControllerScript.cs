@@ -44,7 +44,6 @@ public class LevelControllerScript : MonoBehaviour {
 
 			m_fPreviousTime = 0;
 			for(int iGOLoop = 0; iGOLoop < m_gos_EntityTypes.Length; iGOLoop++) {
-				float fSpawnChance = m_afFrequency[iGOLoop];
 				int roll = Random.Range( 0, 100 );
 				float zPos = Random.Range( 0, 10000 ) * 0.00001f;
 				zPos = Random.Range( 0, 10 ) >= 5 ? -12.001f + zPos : -12.001f + zPos * -1f;
@@ -101,7 +100,6 @@ public class LevelControllerScript : MonoBehaviour {
 				if(m_fPreviousTime >= fCurrentInterval) {
 					m_fPreviousTime = 0;
 					for(int iGOLoop = 0; iGOLoop < m_gos_EntityTypes.Length; iGOLoop++) {
-						float fSpawnChance = m_afFrequency[iGOLoop];
 						int roll = Random.Range( 0, 100 );
 						float zPos = Random.Range( 0, 10000 ) * 0.00001f;
 						zPos = Random.Range( 0, 10 ) >= 5 ? -12.001f + zPos : -12.001f + zPos * -1f;
@@ -122,8 +120,7 @@ public class LevelControllerScript : MonoBehaviour {
 			}
 			if(!m_bEventLevelInitialized) {
 				m_bEventLevelInitialized = true;
-				bool isIt = LogErrorForJerkyPantsThatOverRunArrays();
-				if(isIt) return;
+				if(LogErrorForJerkyPantsThatOverRunArrays()) return;
 				masterEventHandlerScript.ActivateEvent( m_asEffect[m_iIndexValueForEventEntities], m_aiDamageVal[m_iIndexValueForEventEntities], m_aiPointVal[m_iIndexValueForEventEntities], m_afFrequency[m_iIndexValueForEventEntities], m_afMoveSpeed[m_iIndexValueForEventEntities], m_asType[m_iIndexValueForEventEntities], m_abIsEventEntity[m_iIndexValueForEventEntities], m_abIsAnimated[m_iIndexValueForEventEntities], _mySpriteManager, m_asSpawnEntityType[m_iIndexValueForEventEntities] );
 				//set m_bEventActive(false) in SetLevelInactive()
 			}
