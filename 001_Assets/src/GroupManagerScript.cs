@@ -40,7 +40,7 @@ public class GroupManagerScript : MonoBehaviour
 	private GameObject LevelDisplayStuff;
 	private LevelEndScript LvlEndScpt;
 	private InGameMusicManager MusicScpt;
-	private GameOverUIMasterScript gOuIMscpt;
+	private GameOverUIMasterScript GameOverScpt;
 	private bool m_bAudioEnabled;
 	public int[] m_iTotalCollectsSpawned;
 	public AudioManager AudioScpt;
@@ -372,9 +372,9 @@ public class GroupManagerScript : MonoBehaviour
 					oldGroupScpt.DeactivateGroup();
 					GroupControllerScript groupScpt = (GroupControllerScript)m_gos_GroupTypes[m_iActiveGroup].GetComponent("GroupControllerScript");
 					groupScpt.ActivateGroup(_mySpriteManager, m_fFallSpeed);
-					float degreeChange = 0 - m_iActiveGroup * 0.05f * -1;
+					float oldGroupY = 0 - m_iActiveGroup * 0.05f * -1;
 					Vector3 oldGroupPos = m_gos_GroupTypes[m_iActiveGroup - 1].transform.position;
-					oldGroupPos.y = degreeChange;
+					oldGroupPos.y = oldGroupY;
 					m_gos_GroupTypes[m_iActiveGroup - 1].transform.position = oldGroupPos;
 					Vector3 newGroupPos = m_gos_GroupTypes[m_iActiveGroup].transform.position;
 					newGroupPos.y = 0.5f;
@@ -404,9 +404,9 @@ public class GroupManagerScript : MonoBehaviour
 		oldGroupScpt.DeactivateGroup();
 		GroupControllerScript groupScpt = (GroupControllerScript)m_gos_GroupTypes[m_iActiveGroup].GetComponent("GroupControllerScript");
 		groupScpt.ActivateGroup(_mySpriteManager, m_fFallSpeed);
-		float degreeChange = 0 - m_iActiveGroup * 0.05f * -1;
+		float oldGroupY = 0 - m_iActiveGroup * 0.05f * -1;
 		Vector3 oldGroupPos = m_gos_GroupTypes[m_iActiveGroup - 1].transform.position;
-		oldGroupPos.y = degreeChange;
+		oldGroupPos.y = oldGroupY;
 		m_gos_GroupTypes[m_iActiveGroup - 1].transform.position = oldGroupPos;
 		Vector3 newGroupPos = m_gos_GroupTypes[m_iActiveGroup].transform.position;
 		newGroupPos.y = 0.5f;

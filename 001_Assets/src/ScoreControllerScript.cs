@@ -11,7 +11,7 @@ public class ScoreControllerScript : MonoBehaviour {
 	public Color fillColor;
 	public GameObject m_gos_PointsMoverRef;
 	public GameObject m_gos_Stinky;
-	GameObject Stinky;
+	GameObject StinkySprite;
 	StinkyAnim spriteAnimScrpt;
 	bool m_bGameActive = true;
 
@@ -25,7 +25,7 @@ public class ScoreControllerScript : MonoBehaviour {
 	//
 	public virtual void Start ()
 	{
-		spriteAnimScrpt = (StinkyAnim)Stinky.GetComponent("StinkyAnim");
+		spriteAnimScrpt = (StinkyAnim)StinkySprite.GetComponent("StinkyAnim");
 		iTween.FadeTo(m_go_ScoreModifierContainer, iTween.Hash("alpha", 0, "time", 0f));
 
 	}
@@ -134,6 +134,6 @@ public class ScoreControllerScript : MonoBehaviour {
 	{
 		m_go_ScoreModifierTextField.material.color = scoreModColor;
 		m_go_ScoreTextField.material.color = fillColor;
-		Stinky = GameObject.Find("StinkySprite");
+		StinkySprite = GameObject.Find("StinkySprite");
 	}
 }

@@ -827,8 +827,8 @@ public class TrophyTrackerScript : MonoBehaviour
         }
         else if (timeUnder == 4)
         {
-            int r = PlayerPrefs.GetInt("Hell3Total");
-            PlayerPrefs.SetInt("Hell3Total", r + 1);
+            int Hell3Total = PlayerPrefs.GetInt("Hell3Total");
+            PlayerPrefs.SetInt("Hell3Total", Hell3Total + 1);
             PlayerPrefs.SetInt("H3A4", 1);
             if (Application.platform == RuntimePlatform.IPhonePlayer)
             {

@@ -11,10 +11,10 @@ public class UIScalar : MonoBehaviour
 	{
 		if(Screen.width > Screen.height * 0.675f)
 		{
-			float iHeight = Screen.height;
-			float iWidth = Screen.width;
+			float fHeight = Screen.height;
+			float fWidth = Screen.width;
 			
-			print (iWidth / iHeight);
+			print (fWidth / fHeight);
 		}
 	}
 }

@@ -44,7 +44,7 @@ public class BaseEntityEventScript : MonoBehaviour
     private float m_fMudPlayerPos = 0f;
     private float m_fStinkyPos = 0f;
     private float m_fShooterPos = 0f;
-    private bool m_fMudManTracking = false;
+    private bool m_bMudManTracking = false;
     private GameObject m_go_ParentDropper;
     private GameObject partLeader;
     
@@ -163,8 +163,8 @@ public class BaseEntityEventScript : MonoBehaviour
                 sp.PlayAnim(1);
                 iTween.Stop(gameObject);
                 DropperDelay();
-                int dx = m_iCurrentShootTimerIndex + 1;
-                m_iCurrentShootTimerIndex = dx < m_faShooterTimeManager.Length ? dx : 0;
+                int nextIndex = m_iCurrentShootTimerIndex + 1;
+                m_iCurrentShootTimerIndex = nextIndex < m_faShooterTimeManager.Length ? nextIndex : 0;
                 StartCoroutine(AttackColorShift(0, false));
                 m_bCanColor = true;
                 m_fPreviousShotTime = 0;
@@ -195,8 +195,8 @@ public class BaseEntityEventScript : MonoBehaviour
                     sp.PlayAnim(3);
                     iTween.Stop(gameObject);
                     ShooterDelay();
-                    int dx = m_iCurrentShootTimerIndex + 1;
-                    m_iCurrentShootTimerIndex = dx < m_faShooterTimeManager.Length ? dx : 0;
+                    int nextIndex = m_iCurrentShootTimerIndex + 1;
+                    m_iCurrentShootTimerIndex = nextIndex < m_faShooterTimeManager.Length ? nextIndex : 0;
                     StartCoroutine(AttackColorShift(1, false));
                     m_bCanColor = true;
                     m_fPreviousShotTime = 0;
@@ -225,10 +225,10 @@ public class BaseEntityEventScript : MonoBehaviour
                     }
                     else
                     {
-                        if (m_fMudManTracking)
+                        if (m_bMudManTracking)
                         {
                             m_fMudPlayerPos = m_go_MudStink.transform.position.z;
-                            m_fMudManTracking = false;
+                            m_bMudManTracking = false;
                             if (m_bMudManOnLeft == true)
                             {
                                 if (this.gameObject.transform.position.z >= m_fMudPlayerPos - 1 && this.gameObject.transform.position.z <= m_fMudPlayerPos + 1)
@@ -425,7 +425,7 @@ public class BaseEntityEventScript : MonoBehaviour
     
     public virtual void StartTracking()
     {
-        m_fMudManTracking = true;
+        m_bMudManTracking = true;
     }
     
     public virtual void StopAttacking()

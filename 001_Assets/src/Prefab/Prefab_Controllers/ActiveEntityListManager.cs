@@ -96,10 +96,10 @@ public class ActiveEntityListManager : MonoBehaviour {
 			 
 			
 			
-			float totalTime = 10f + Mathf.Abs(activeObjectList[i].transform.position.z);
+			float targetZ = 10f + Mathf.Abs(activeObjectList[i].transform.position.z);
 
 			iTween.MoveTo(activeObjectList[i], 
-							iTween.Hash("z", totalTime, 
+							iTween.Hash("z", targetZ, 
 										"time", 0.5f, 
 										"onComplete", "die", 
 										"easetype", "linear"

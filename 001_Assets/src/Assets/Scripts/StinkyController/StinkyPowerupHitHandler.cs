@@ -6,7 +6,7 @@ using System.Collections;
 public class StinkyPowerupHitHandler : MonoBehaviour
 {
     public GameObject m_goScoreContainer;
-    GameObject Stinky;
+    GameObject StinkySprite;
     StinkyAnim spriteAnimScrpt;
     StinkyColor spriteColorScrpt;
 
@@ -19,8 +19,8 @@ public class StinkyPowerupHitHandler : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		spriteAnimScrpt = Stinky.GetComponent("StinkyAnim") as StinkyAnim;
-		spriteColorScrpt = Stinky.GetComponent ("StinkyColor") as StinkyColor;
+		spriteAnimScrpt = StinkySprite.GetComponent("StinkyAnim") as StinkyAnim;
+		spriteColorScrpt = StinkySprite.GetComponent ("StinkyColor") as StinkyColor;
 	}
 	
 	public virtual void Update ()
@@ -105,5 +105,5 @@ public class StinkyPowerupHitHandler : MonoBehaviour
         yield return new WaitForSeconds(.5f);
         hitHdlr.SetInvuln(false);
     }
-	public virtual void Main() { Stinky = GameObject.Find ("StinkySprite"); }
+	public virtual void Main() { StinkySprite = GameObject.Find ("StinkySprite"); }
 }

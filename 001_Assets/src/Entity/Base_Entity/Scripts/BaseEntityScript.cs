@@ -350,8 +350,8 @@ public class BaseEntityScript : MonoBehaviour {
 	public virtual void die () {
 		
 		GameObject goStinkyControllerObj = GameObject.Find("GameController");
-		ActiveEntityListManager gmScript = (ActiveEntityListManager)goStinkyControllerObj.GetComponent("ActiveEntityListManager");
-		gmScript.RemoveFromActiveList(this.gameObject);
+		ActiveEntityListManager entityListScript = (ActiveEntityListManager)goStinkyControllerObj.GetComponent("ActiveEntityListManager");
+		entityListScript.RemoveFromActiveList(this.gameObject);
 		
 		Destroy(this.gameObject);
 		

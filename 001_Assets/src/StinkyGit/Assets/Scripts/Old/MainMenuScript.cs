@@ -153,22 +153,22 @@ public class MainMenuScript : MonoBehaviour {
 	{
 		if (Input.touchCount > 0) 
 		{
-			Touch m_goSwipeFinger = Input.GetTouch(0); // fetch touch event
-			if (m_goSwipeFinger.phase == TouchPhase.Began)
+			Touch swipeFinger = Input.GetTouch(0); // fetch touch event
+			if (swipeFinger.phase == TouchPhase.Began)
 			{
 				if (m_iSwipeValue == -1)
 				{
 					m_iSwipeValue = 0;
-					m_v2FingerPos= m_goSwipeFinger.position;
+					m_v2FingerPos= swipeFinger.position;
                 }
             }
-            else if(m_goSwipeFinger.phase == TouchPhase.Ended)
+            else if(swipeFinger.phase == TouchPhase.Ended)
 			{
                 if(m_iSwipeValue == 0)
 				{
-					if(Vector2.Distance(m_v2FingerPos, m_goSwipeFinger.position) > m_fMinSwipeDistance)
+					if(Vector2.Distance(m_v2FingerPos, swipeFinger.position) > m_fMinSwipeDistance)
 					{
-						if(m_goSwipeFinger.position.x > m_v2FingerPos.x) //swiping right
+						if(swipeFinger.position.x > m_v2FingerPos.x) //swiping right
 						{
 							if(m_bHelpIsOpen)
 							{
@@ -178,7 +178,7 @@ public class MainMenuScript : MonoBehaviour {
 								m_iSwipeValue = -1;
 							}
 						}
-						else if(m_goSwipeFinger.position.x < m_v2FingerPos.x) //swiping left
+						else if(swipeFinger.position.x < m_v2FingerPos.x) //swiping left
 						{
 							if(m_bHelpIsOpen)
 							{
