@@ -250,10 +250,10 @@ public class TrophyMenuScript : MonoBehaviour
 		if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		camScript = (TrophyCamController)Camera.main.GetComponent("TrophyCamController");
-		m_bAudioEnabled = ((PlayerPrefs.GetInt("SoundEnabled", 0) != 0) ? true : false);
+		m_bAudioEnabled = PlayerPrefs.GetInt("SoundEnabled", 0) != 0;
 		if (PlayerPrefs.GetInt("NewTrophy") == 1)
 			PlayerPrefs.SetInt("NewTrophy", 0);
-		m_bAudioEnabled = ((PlayerPrefs.GetInt("SoundEnabled", 0) != 0) ? true : false);
+		m_bAudioEnabled = PlayerPrefs.GetInt("SoundEnabled", 0) != 0;
 		m_iTDC = PlayerPrefs.GetInt("TDC", 0);
 		m_iTPC = PlayerPrefs.GetInt("TPC", 0);
 		m_iTCC = PlayerPrefs.GetInt("TCC", 0);

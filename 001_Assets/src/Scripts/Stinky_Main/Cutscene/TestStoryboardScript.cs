@@ -29,7 +29,7 @@ public class TestStoryboardScript : MonoBehaviour
 	public CutsceneCamController camScript;
 	public bool quitSelected = false;
 
-    public /*virtual*/ System.Collections.IEnumerator Start()
+    public System.Collections.IEnumerator Start()
     {
         //
         // Prevent the ipad from going to the power saving sleep. Set it to -1 and leave it alone.
@@ -72,7 +72,7 @@ public class TestStoryboardScript : MonoBehaviour
         m_bClickToggle = true;
     }
 	
-	public /*virtual*/ void  Update ()
+	public void  Update ()
 	{
 		if(story1)
 		{
@@ -188,14 +188,14 @@ public class TestStoryboardScript : MonoBehaviour
 		}
 	}
 	
-	public /*virtual*/ void  StartTheGame()
+	public void  StartTheGame()
 	{
 		if(quitSelected) return;
 		m_bClickToggle = false;
 		iTween.FadeTo( m_go_BlackBack, new Hashtable { {"alpha", 1 }, { "time", .1f }, { "onComplete", "GetOuttaHere" }, {"onCompleteTarget", this.gameObject} });
 	}
 
-	public /*virtual*/ System.Collections.IEnumerator GetOuttaHere()
+	public System.Collections.IEnumerator GetOuttaHere()
 	{
 		//
 		// Wait .25?? Seems good.
@@ -209,7 +209,7 @@ public class TestStoryboardScript : MonoBehaviour
 	}
 
 	
-	public /*virtual*/ void  AudioCalls( string theValue  )
+	public void  AudioCalls( string theValue  )
 	{			
 		if(m_bAudioEnabled == true)
 		{
@@ -307,7 +307,7 @@ public class TestStoryboardScript : MonoBehaviour
 		}
 	}
 
-    public /*virtual*/ void Main()
+    public void Main()
     {
     }
 }

@@ -4,12 +4,12 @@ using UnityEngine;
 public class TrophyCamController : MonoBehaviour
 {
 	// Use this for initialization
-    public /*virtual*/ void Start()
+    public void Start()
     {
 
 	}
 
-    public /*virtual*/ void Main()
+    public void Main()
     {
     }
 }

@@ -5,20 +5,20 @@ public class TrophyGoToFromMain : MonoBehaviour
 {
 	public GameObject MenuGUIController;
 	
-    public /*virtual*/ void OnMouseDown()
+    public void OnMouseDown()
     {
         MainMenuScript theCont = (MainMenuScript)MenuGUIController.GetComponent("MainMenuScript");
         theCont.StartCoroutine(theCont.TrophyPressed());
     }
 
-    public /*virtual*/ void OnPressBtn()
+    public void OnPressBtn()
     {
         MainMenuScript theCont = (MainMenuScript)MenuGUIController.GetComponent("MainMenuScript");
         theCont.StartCoroutine(theCont.TrophyPressed());
     }
 
 	// For iOS touch systems
-	public /*virtual*/ void  Update ()
+	public void  Update ()
 	{
 		// For iOS, we'll create a touch trigger for the menu buttons
 		if(Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
@@ -40,7 +40,7 @@ public class TrophyGoToFromMain : MonoBehaviour
 		}		
 	}
 
-    public /*virtual*/ void Main()
+    public void Main()
     {
     }
 }

@@ -8,23 +8,23 @@ public class TrophyMainMenuButton : MonoBehaviour
 	public TrophyMenuScript trophyScpt;
 	
 	// Use this for initialization
-    public /*virtual*/ void Start()
+    public void Start()
     {
 		trophyScpt = (TrophyMenuScript)trophyMenuManager.GetComponent("TrophyMenuScript");
 	}
 
-    public /*virtual*/ void OnMouseDown()
+    public void OnMouseDown()
     {
         trophyScpt.OnMainMenu();
     }
 
-    public /*virtual*/ void OnPressBtn()
+    public void OnPressBtn()
     {
 		trophyScpt.OnMainMenu();
 	}
 
 	// Update is called once per frame
-	public /*virtual*/ void  Update ()
+	public void  Update ()
 	{
 		// For iOS, we'll create a touch trigger for the menu buttons
 		if(Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
@@ -46,7 +46,7 @@ public class TrophyMainMenuButton : MonoBehaviour
 		}		
 	}
 
-    public /*virtual*/ void Main()
+    public void Main()
     {
 		trophyMenuManager = GameObject.Find("TrophyScreenContainer");
     }
