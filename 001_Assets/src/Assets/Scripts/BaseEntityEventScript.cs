@@ -514,23 +514,21 @@ public class BaseEntityEventScript : MonoBehaviour
         sp.PlayAnim(1);
         m_bRunMMAttackAnimTimer = true;
         BoxCollider col = (BoxCollider) gameObject.GetComponent("BoxCollider");
-        Hashtable htxbx = iTween.Hash(new object[] {
+        Hashtable colBoxXArgs = iTween.Hash(
             "from", col.center.x,
             "to", 1.53f,
             "time", 0.88f,
             "onupdate", "moveMudManColBox",
             "onComplete", "MudManColBoxMoveComplete",
-            "easetype", "easeInOutQuad"
-        });
-        Hashtable htzbx = iTween.Hash(new object[] {
+            "easetype", "easeInOutQuad");
+        Hashtable colBoxZArgs = iTween.Hash(
             "from", 0.5f,
             "to", 0.2f,
             "time", 0.44f,
             "onupdate", "moveMudManColBoxZ",
-            "onComplete", "MudManColBoxMoveCompleteZ"
-        });
-        iTween.ValueTo(gameObject, htxbx);
-        iTween.ValueTo(gameObject, htzbx);
+            "onComplete", "MudManColBoxMoveCompleteZ");
+        iTween.ValueTo(gameObject, colBoxXArgs);
+        iTween.ValueTo(gameObject, colBoxZArgs);
     }
     
     public virtual void moveMudManColBoxZ(float newValue)
@@ -543,13 +541,12 @@ public class BaseEntityEventScript : MonoBehaviour
     
     public virtual void MudManColBoxMoveCompleteZ()
     {
-        Hashtable htz = iTween.Hash(new object[] {
+        Hashtable colBoxZArgs = iTween.Hash(
             "from", 0.2f,
             "to", 0.5f,
             "time", 0.44f,
-            "onupdate", "moveMudManColBoxZ"
-        });
-        iTween.ValueTo(gameObject, htz);
+            "onupdate", "moveMudManColBoxZ");
+        iTween.ValueTo(gameObject, colBoxZArgs);
     }
     
     public virtual void moveMudManColBox(float newValue)

@@ -42,7 +42,7 @@ public class FartControllerScript : MonoBehaviour
                 if (i < m_iIndexToDrain)
                 {
                     float fromWidth = m_go_FartBarArray[i].transform.localScale.x;
-                    Hashtable drainArgs = iTween.Hash(new object[]{"from", fromWidth, "to", 0, "time", barDrainTime, "onupdate", "resetBarWidth", "easetype", "linear"});
+                    Hashtable drainArgs = iTween.Hash("from", fromWidth, "to", 0, "time", barDrainTime, "onupdate", "resetBarWidth", "easetype", "linear");
                     iTween.ValueTo(m_go_FartBarArray[i], drainArgs);
                     Boo.Lang.Hash scaleArgs = new Boo.Lang.Hash();
                     scaleArgs.Add("x", 0);
@@ -55,7 +55,7 @@ public class FartControllerScript : MonoBehaviour
                     if (i == m_iIndexToDrain)
                     {
                         float fromWidth = m_go_FartBarArray[i].transform.localScale.x;
-                        Hashtable drainArgs = iTween.Hash(new object[]{"from", fromWidth, "to", 0, "time", barDrainTime, "onupdate", "resetBarWidth", "easetype", "linear"});
+                        Hashtable drainArgs = iTween.Hash("from", fromWidth, "to", 0, "time", barDrainTime, "onupdate", "resetBarWidth", "easetype", "linear");
                         iTween.ValueTo(m_go_FartBarArray[i], drainArgs);
                         Boo.Lang.Hash scaleArgs = new Boo.Lang.Hash();
                         scaleArgs.Add("x", 0);
@@ -142,7 +142,7 @@ public class FartControllerScript : MonoBehaviour
                         }
                         if (m_iStinkyGroundPoundLevel <= m_go_FartBarArray.Length)
                         {
-                            Hashtable widthArgs = iTween.Hash(new object[]{"from", fromWidth, "to", toWidth, "time", 0.15f, "onupdate", "changeFartWidth", "oncomplete", "markAsComplete"});
+                            Hashtable widthArgs = iTween.Hash("from", fromWidth, "to", toWidth, "time", 0.15f, "onupdate", "changeFartWidth", "oncomplete", "markAsComplete");
                             iTween.ValueTo(gameObject, widthArgs);
                         }
                     }

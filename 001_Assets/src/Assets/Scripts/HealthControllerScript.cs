@@ -45,7 +45,7 @@ public class HealthControllerScript : MonoBehaviour
     {
         float toWidth = m_iStinkyLife / m_iMaxStinkyLife * -1;
         float fromWidth = transform.parent.localScale.x;
-        Hashtable widthArgs = iTween.Hash(new object[]{"from", fromWidth, "to", toWidth, "time", 0.25f, "onupdate", "changeHealthWidth"});
+        Hashtable widthArgs = iTween.Hash("from", fromWidth, "to", toWidth, "time", 0.25f, "onupdate", "changeHealthWidth");
         iTween.ValueTo(gameObject, widthArgs);
         Boo.Lang.Hash punchArgs = new Boo.Lang.Hash();
         punchArgs.Add("amount", new Vector3(0.15f, 0.12f, 0));
