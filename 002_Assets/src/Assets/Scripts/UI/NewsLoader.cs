@@ -97,15 +97,14 @@ public class NewsLoader : MonoBehaviour
 	public string FormatLinkString(string _orig)
 	{		
 
-		string[] wordsToPrint = _orig.Split(char.Parse("|"));
-		string result = wordsToPrint[1];	
+		string[] wordsToPrint = _orig.Split('|');
 
-		return result;
+		return wordsToPrint[1];
 	}
 
 	public string FormatString(string _orig)
 	{
-		char[] delimiters = {char.Parse(" ")};
+		char[] delimiters = {' '};
 		string[] wordsToPrint = _orig.Split(delimiters);
 		
 		string result = string.Empty;

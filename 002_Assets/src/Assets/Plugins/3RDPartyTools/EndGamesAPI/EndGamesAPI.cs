@@ -3,7 +3,6 @@ using JsonFx.Json;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Security.Cryptography;
 
 /// <summary>
 /// Handles all of the API logic and provides simple interface for interaction
@@ -245,7 +244,7 @@ public class EndGamesAPI : MonoBehaviour
             Hashtable parameters = new Hashtable();
             parameters.Add("ID", m_UserInfo.EndAccountID.ToString());
             parameters.Add("GetOptions", getOptions);
-            EndGamesAPIModels.EndApiRequest apiReq = new EndGamesAPIModels.EndApiRequest("account".ToString(), parameters);
+            EndGamesAPIModels.EndApiRequest apiReq = new EndGamesAPIModels.EndApiRequest("account", parameters);
             yield return StartCoroutine(ApiGet(apiReq));
             try {
                 EndGamesAPIModels.UserInfoResponse response = apiReq.Deserialize<EndGamesAPIModels.UserInfoResponse>();
@@ -329,7 +328,7 @@ public class EndGamesAPI : MonoBehaviour
 
         Hashtable parameters = new Hashtable();
         parameters.Add("ID", m_UserInfo.EndAccountID.ToString());
-        EndGamesAPIModels.EndApiRequest apiReq = new EndGamesAPIModels.EndApiRequest("account/options".ToString(), parameters);
+        EndGamesAPIModels.EndApiRequest apiReq = new EndGamesAPIModels.EndApiRequest("account/options", parameters);
         yield return StartCoroutine(ApiGet(apiReq));
         try {
             EndGamesAPIModels.UserOptionList response = apiReq.Deserialize<EndGamesAPIModels.UserOptionList>();
@@ -398,7 +397,7 @@ public class EndGamesAPI : MonoBehaviour
         Hashtable postData = new Hashtable();
         postData.Add("UserOptions", JsonWriter.Serialize(dirtyOptions));
 
-        EndGamesAPIModels.EndApiRequest apiReq = new EndGamesAPIModels.EndApiRequest("account/saveoptions".ToString(), parameters, postData);
+        EndGamesAPIModels.EndApiRequest apiReq = new EndGamesAPIModels.EndApiRequest("account/saveoptions", parameters, postData);
         yield return StartCoroutine(ApiPost(apiReq));
         try {
             EndGamesAPIModels.UserOptionList response = apiReq.Deserialize<EndGamesAPIModels.UserOptionList>();
@@ -449,8 +448,7 @@ public class EndGamesAPI : MonoBehaviour
 
             //add EndGamesAPIModels.UserOption links to game option
             if (m_Options != null && m_Options.ContainsKey(option.OptionID)) {
-                EndGamesAPIModels.Option back = m_Options[option.OptionID];
-                back.UserValues = option;
+                m_Options[option.OptionID].UserValues = option;
             }
 
             //add link to parent user option
@@ -534,7 +532,7 @@ public class EndGamesAPI : MonoBehaviour
         if(!m_IsLoading.Contains(LoadType.OPTIONS))
         {
             m_IsLoading.Add(LoadType.OPTIONS);
-            EndGamesAPIModels.EndApiRequest apiReq = new EndGamesAPIModels.EndApiRequest("options".ToString(), null, null, m_CacheOptions);
+            EndGamesAPIModels.EndApiRequest apiReq = new EndGamesAPIModels.EndApiRequest("options", null, null, m_CacheOptions);
             yield return StartCoroutine(ApiGet(apiReq));
             try {
                 EndGamesAPIModels.OptionList response = apiReq.Deserialize<EndGamesAPIModels.OptionList>();
@@ -656,7 +654,7 @@ public class EndGamesAPI : MonoBehaviour
         }
 
         //set contents
-        userOption.Progress = (float)Math.Min(progress, option.AchievementAmount);
+        userOption.Progress = Math.Min(progress, option.AchievementAmount);
         userOption.Unlocked = userOption.Progress == EndGamesAPIModels.UserOption.s_ProgressCompleted;
         userOption.ParentOptionID = parentOptionID;
         
@@ -680,7 +678,7 @@ public class EndGamesAPI : MonoBehaviour
         if(!m_IsLoading.Contains(LoadType.NEWS))
         {
             m_IsLoading.Add(LoadType.NEWS);
-            EndGamesAPIModels.EndApiRequest apiReq = new EndGamesAPIModels.EndApiRequest("news".ToString(), null, null, m_CacheNews);
+            EndGamesAPIModels.EndApiRequest apiReq = new EndGamesAPIModels.EndApiRequest("news", null, null, m_CacheNews);
             yield return StartCoroutine(ApiGet(apiReq));
             try {
                 EndGamesAPIModels.NewsList response = apiReq.Deserialize<EndGamesAPIModels.NewsList>();
